@@ -1973,7 +1973,7 @@ public class Uimanager : MonoBehaviour
             { "userName",userName },
             { "score", GameSetting.timeModMaxScore+string.Empty},
             {"simDeviceKey",SystemInfo.deviceUniqueIdentifier},
-            {"occupation",CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("timeModMaxScorec","白刃")},
+            {"occupation",PlayerPrefs.GetString("timeModMaxScorec","白刃")},
             {"type",((int)RankType.S100).ToString()},
             {"version","4.5" },
         };
