@@ -2706,6 +2706,7 @@ public class Uimanager : MonoBehaviour
             GameSetting.SetLiWuTime();
             liPing_Time_text.text = reward_LiPing.text;
             GameSetting.hunhuonum += 1500;
+            loadscence.myuser.userhunhuonum = GameSetting.hunhuonum;
             loadscence.mSaveUser(true);
         }
         
