@@ -1,0 +1,6 @@
+public enum LeaderBoardType
+{
+    Score,
+    BestScore,
+    Honor
+}

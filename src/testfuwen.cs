@@ -1,0 +1,9 @@
+/// <summary>
+/// 保存的符文
+/// </summary>
+public class testfuwen
+{
+    public int number;
+    public string des;
+    public string colorstr;
+}

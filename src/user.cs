@@ -1,0 +1,9 @@
+/// <summary>
+/// 排行榜一行
+/// </summary>
+public class user
+{
+    public string userName;
+    public string score;
+    public string occupation;
+}
