@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Runtime.InteropServices;
 using LitJson;
-using UnityEngine.Purchasing;
 using UnityEngine.UI;
 
 public class NativeMedia : MonoBehaviour

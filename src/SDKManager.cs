@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using UnityEngine.SocialPlatforms;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine.SceneManagement;

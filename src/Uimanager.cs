@@ -3,9 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using DAP;
 using DG.Tweening;
-using ArabicSupport;
 #if UNITY_IOS
 using UnityEngine.SocialPlatforms.GameCenter;
 #endif
@@ -13,8 +11,6 @@ using UnityEngine.SocialPlatforms.GameCenter;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Networking;
-using UnityEngine.Purchasing;
 using anysdk;
 
 public class Uimanager : MonoBehaviour
@@ -1680,7 +1676,7 @@ public class Uimanager : MonoBehaviour
     }
     public void OpenIosRank()
     {
-        SDKManager.ReportScore(GameSetting.maxscore, LeaderBoardType.Score);
+        SDKManager.ReportScore((long)GameSetting.maxscore, LeaderBoardType.Score);
         ShowLeaderboardUI();
 
 
