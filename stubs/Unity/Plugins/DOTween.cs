@@ -73,7 +73,7 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
-        public static void Kill(this Tween t) { t.killed = true; }
+        public static void Kill(this Tween t) { if (t != null) t.killed = true; }  // as DOTween: a null tween is only warned about
         public static void Pause(this Tween t) { t.playing = false; }
         public static bool IsPlaying(this Tween t) { return t.playing && !t.killed; }
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
