@@ -23,7 +23,7 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public override bool Equals(object o) { return o is Object other ? this == other : o == null && destroyed; }
+        public override bool Equals(object o) { return ReferenceEquals(this, o) || o == null && destroyed; }
         public override int GetHashCode() { return GetInstanceID(); }
         public override string ToString() { return name; }
 
@@ -66,7 +66,7 @@ namespace UnityEngine
         public Transform transform { get { return (Transform)components[0]; } }
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeFlag; } }
-        public bool activeInHierarchy { get { return activeFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+        public bool activeInHierarchy { get { return activeFlag && (transform._parent == null || transform._parent.gameObject.activeInHierarchy); } }
         public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
@@ -163,11 +163,26 @@ namespace UnityEngine
     public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
-        Transform _parent;
+        internal Transform _parent;
         Vector3 _localPosition, _localEuler;
         public Vector3 localScale = new Vector3(1, 1, 1);
 
-        public Transform parent { get { return _parent; } set { SetParent(value); } }
+        /// <summary>A placeholder at the top stands for scene content, which sits under other objects: it gets a blank parent.</summary>
+        public Transform parent
+        {
+            get
+            {
+                if (_parent == null && gameObject.placeholder)
+                {
+                    var top = Player.Blank("GameObject", null).gameObject;
+                    top.placeholderOwner = gameObject.placeholderOwner;
+                    top.kept = gameObject.kept;
+                    SetParent(top.transform);
+                }
+                return _parent;
+            }
+            set { SetParent(value); }
+        }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
         public int childCount { get { return children.Count; } }
 

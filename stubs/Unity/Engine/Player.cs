@@ -32,7 +32,7 @@ namespace UnityEngine
 
         public static void LoadScene(int index)
         {
-            foreach (var root in objects.Where(o => o.transform.parent == null && !Kept(o)).ToList()) DestroyNow(root);
+            foreach (var root in objects.Where(o => o.transform._parent == null && !Kept(o)).ToList()) DestroyNow(root);
             sceneIndex = index;
             sceneName = scenes[index].name;
             building = true;
