@@ -51,11 +51,36 @@ public static class Scenes
         foreach (var filter in new[] { typeof(CameraFilterPack_Color_GrayScale), typeof(CameraFilterPack_Drawing_BluePrint), typeof(CameraFilterPack_Edge_Golden),
                      typeof(CameraFilterPack_Edge_Neon), typeof(CameraFilterPack_Edge_Sobel), typeof(CameraFilterPack_FX_Spot) })
             camera.AddComponent(filter);
-        camera.AddComponent<GameManger>().isBossScence = boss > 0;
-        Add<playercontrol>("player").gameObject.AddComponent<Collider>();
-        Add<floorcreat>("floorcreat");
+        var game = camera.AddComponent<GameManger>();
+        game.isBossScence = boss > 0;
+        var player = Add<playercontrol>("player");
+        player.gameObject.AddComponent<Collider>();
+        player.gameObject.AddComponent<AudioSource>();
+        player.fangchuban.SetActive(false);
+        for (int i = 0; i < 3; i++)
+        {
+            // The three characters are the player's children 0–2, hidden until GameManger.ChoesPlayer shows one.
+            player.myplayer[i].transform.SetParent(player.transform);
+            player.myplayer[i].SetActive(false);
+            game.myplayer[i] = player.myplayer[i];
+        }
+        var floors = Add<floorcreat>("floorcreat");
+        // The tile prefabs' tags and layers; the soul-fire prefab is a trigger, kept off the track as a prefab is.
+        floors.yufloor.tag = "yufloor";
+        floors.enmy.tag = "enmy";
+        floors.kongdi.tag = "kongdi";
+        foreach (var item in new[] { floors.juanzhou, floors.blood, floors.wudi })
+        {
+            item.tag = item.name;
+            item.layer = 8;
+        }
+        floors.reward.tag = "reward";
+        floors.reward.AddComponent<Collider>();
+        floors.reward.transform.position = new Vector3(0, -100, 0);
         Add<creatfloor2>("creatfloor2");
-        Add<cameracontrol>("cameracontrol").gameObject.AddComponent<CameraFilterPack_Edge_Neon>();
+        var view = Add<cameracontrol>("cameracontrol");
+        view.gameObject.AddComponent<Camera>();
+        view.gameObject.AddComponent<CameraFilterPack_Edge_Neon>();
         Add<lianjiUI>("lianjiUI");
         Add<taskManager>("taskManager");
         if (boss == 0) return;

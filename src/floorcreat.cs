@@ -63,8 +63,8 @@ public class floorcreat : MonoBehaviour
             gb = Instantiate(floor, transform);
             gb.transform.position = lastposition + new Vector3(0, 0, floorspace);
             enmygb = Instantiate(CreatEnmy(), gb.transform.position, Quaternion.identity);
-            //魂火碎片
-            if (Random.Range(0, 5) == 0)
+            //每5块地一个魂火碎片
+            if (num_creat % 5 == 0)
             {
                 Instantiate(reward, gb.transform).transform.position = gb.transform.position;
             }

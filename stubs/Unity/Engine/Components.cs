@@ -24,8 +24,10 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isStopped { get; private set; } = true;
-        public void Play() { isStopped = false; }
+        // An effect stops after its duration (asset data; 1 s of game time here).
+        float stopAt = float.NegativeInfinity;
+        public bool isStopped { get { return Time.time >= stopAt; } }
+        public void Play() { stopAt = Time.time + 1; }
     }
 
     /// <summary>A sphere trigger: the player loop sends OnTriggerEnter when two come within their radii.</summary>
