@@ -287,6 +287,13 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>A serializable struct's null fields, as the scene would have set them.</summary>
+        static object Members(object o, string name, MonoBehaviour owner)
+        {
+            foreach (var f in o.GetType().GetFields()) if (f.GetValue(o) == null) f.SetValue(o, Value(f.FieldType, name, owner));
+            return o;
+        }
+
         static object Value(Type type, string name, MonoBehaviour owner)
         {
             if (type == typeof(string)) return "";
@@ -305,6 +312,7 @@ namespace UnityEngine
             }
             if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract) return Activator.CreateInstance(type, true);
             if (type.IsClass && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null) return Activator.CreateInstance(type);
+            if (type.IsValueType && type.IsSerializable && !type.IsPrimitive && !type.IsEnum) return Members(Activator.CreateInstance(type), name, owner);
             return null;
         }
         #endregion

@@ -1,0 +1,143 @@
+using System;
+using Xunit;
+
+/// <summary>Jobs 8–15 and 23: the menu scene's characters, skins, runes, weapons, settings, achievements, soul realm,
+/// stamina and panels.</summary>
+public class MenuTests
+{
+    const string Boot = "wait 6\n";
+
+    static string Two(string first, string second, out string secondOut)
+    {
+        string data = HostRun.NewDataDir();
+        string firstOut = HostRun.Run(Boot + first, data).Out;
+        secondOut = HostRun.Run(Boot + second, data).Out;
+        return firstOut;
+    }
+
+    [Fact]
+    public void LockedCharactersStayLockedUntilTheUnlockProgressThatSurvivesARestart()
+    {
+        string first = Two("Uimanager._OnlevelButtondown\nshow Uimanager.daokuangsuo.activeSelf\nGameSetting.OnDaoKuangButtonDown\n" +
+            "show GameSetting.daokuangistrue\nset GameSetting.jiesuo_num 1\nGameSetting.CheakCurrentIntTaskValue2 18 1\nloadscence.mSaveUser True\n",
+            "show GameSetting.jiesuo_num\nGameSetting.OnDaoKuangButtonDown\nGameSetting.OnXueJiButtonDown\nshow GameSetting.daokuangistrue\n" +
+            "show GameSetting.xuejiistrue\nUnityEngine.PlayerPrefs.GetInt daokuangistrue\n", out string second);
+        Assert.Contains("Uimanager.daokuangsuo.activeSelf = True\nGameSetting.daokuangistrue = False", first);
+        Assert.Contains("GameSetting.jiesuo_num = 1", second);
+        Assert.Contains("GameSetting.daokuangistrue = True\nGameSetting.xuejiistrue = False\nUnityEngine.PlayerPrefs.GetInt = 1", second);
+    }
+
+    [Fact]
+    public void UnlockingEveryCharacterCountsAllThreeTiersOfTask18()
+    {
+        Two("set taskManager.mytaskList[18].currentvalue -1\ntaskManager.CheakTasksComplete\nshow taskManager.numtotalcompletetask\n" +
+            "show taskManager.numhonor\nloadscence.mSaveUser True\n",
+            "GameSetting.OnXueJiButtonDown\nshow GameSetting.xuejiistrue\nshow taskManager.numhonor\n", out string second);
+        Assert.Contains("GameSetting.xuejiistrue = True\ntaskManager.numhonor = 60", second);
+    }
+
+    [Fact]
+    public void ThirtyFragmentsUnlockASkinThenRerollItsBonuses()
+    {
+        var run = HostRun.Run(Boot + "Uimanager._OnlevelButtondown\nGameSetting.OnBaiRenChangeNextSkin\nGameSetting.OnUpgradeSkinButtonDown\n" +
+            "show Uimanager.tipPanel.activeSelf\nshow GameSetting.jiesuoSkin[1]\nset GameSetting.suiPianNum 90\nGameSetting.OnUpgradeSkinButtonDown\n" +
+            "show GameSetting.jiesuoSkin[1]\nshow GameSetting.CurrentSkin[1]\nshow GameSetting.suiPianNum\nGameSetting.OnUpgradeSkinButtonDown\n" +
+            "GameSetting.OnUpgradeSkinButtonDown\nshow GameSetting.list_baiRen_WuMian1\nGameSetting.SkinEffect\nshow GameSetting.numPlayer1_MaxlifeValue\n" +
+            "UnityEngine.PlayerPrefs.GetString jiesuoSkin\nUnityEngine.PlayerPrefs.GetInt suipiannum\n");
+        Assert.Contains("Uimanager.tipPanel.activeSelf = True\nGameSetting.jiesuoSkin[1] = False", run.Out);
+        Assert.Contains("GameSetting.jiesuoSkin[1] = True\nGameSetting.CurrentSkin[1] = True\nGameSetting.suiPianNum = 60", run.Out);
+        Assert.Contains("GameSetting.list_baiRen_WuMian1 = [x1.2, x1.2, x1.2, x1.2]", run.Out);
+        Assert.DoesNotContain("GameSetting.numPlayer1_MaxlifeValue = 20\n", run.Out);
+        Assert.Contains("GetString = [true,true,false,true,false,false,true,false,false]\nUnityEngine.PlayerPrefs.GetInt = 0", run.Out);
+    }
+
+    [Fact]
+    public void RunesPanelShowsOneButtonPerSavedRuneWithTheLastSelected()
+    {
+        Two("set loadscence.myuser.userFuWenList [{\"number\":0,\"des\":\"first\",\"colorstr\":\"green\"},{\"number\":1,\"des\":\"second\",\"colorstr\":\"red\"}]\n" +
+            "loadscence.mSaveUser True\n",
+            "show myfuwen.showfuwen\nUimanager.OnfuwenButtondown\nshow Uimanager.fuwentext2\nshow Uimanager.fuwentext2.color\n" +
+            "show GameSetting.init_numPlayer3_xuejiskill\n", out string second);
+        Assert.Contains("myfuwen.showfuwen = [fuwenpre(Clone), fuwenpre(Clone)]", second);
+        Assert.Contains("Uimanager.fuwentext2 = second\nUimanager.fuwentext2.color = RGBA(1.000, 0.000, 0.000, 1.000)", second);
+        Assert.Contains("GameSetting.init_numPlayer3_xuejiskill = 15", second);
+    }
+
+    [Fact]
+    public void WeaponsAreSavedOnTheFirstStartAndLoadedOnTheNext()
+    {
+        string first = Two("CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString testaaweapon\nGameSetting.SetWeapon 0 0 atk+5\n",
+            "show MyWeaponGM.myweaponStruct[0].weaponConten\n", out string second);
+        Assert.Contains("ObscuredPrefs.GetString = [{\"Content\":[]", first);
+        Assert.Contains("MyWeaponGM.myweaponStruct[0].weaponConten = [atk+5]", second);
+    }
+
+    [Fact]
+    public void SettingsAreSavedAndTheGameSceneAppliesThemAfterARestart()
+    {
+        Two("Uimanager.OpenSettingMemu\nset Uimanager.BgmmusicT True\nUimanager.BGMMusicSwitch\nset Uimanager.soundeffectT True\n" +
+            "Uimanager.SoundEffectSwitch\nset Uimanager.fanzhuanT True\nUimanager.Handedness\nset Uimanager.qualityDrop.value 0\n" +
+            "Uimanager.ChangeQuality\nUimanager.CloseSettingMemu\n",
+            "show Uimanager.myhandedness\nUnityEngine.SceneManagement.SceneManager.LoadScene 3\nwait 1\nshow GameManger.mMusic.activeSelf\n" +
+            "show GameManger.mMuEffect.activeSelf\nshow GameManger.myfog.activeSelf\n", out string second);
+        Assert.Contains("Uimanager.myhandedness = 1", second);
+        Assert.Contains("mMusic.activeSelf = False\nGameManger.mMuEffect.activeSelf = False\nGameManger.myfog.activeSelf = False", second);
+    }
+
+    [Fact]
+    public void ACounterReachingItsTargetCompletesItsTierWithHonourAndPopsUpOnce()
+    {
+        string first = Two("Uimanager.OpenAchievementMemu\nGameSetting.CheakCurrentIntTaskValue2 12 9\nshow taskManager.numhonor\n" +
+            "GameSetting.CheakCurrentIntTaskValue 0 1500 0\nshow taskManager.numhonor\nloadscence.mSaveUser True\n",
+            "show Uimanager.maxscore\nshow Uimanager.honortext\nUnityEngine.SceneManagement.SceneManager.LoadScene 3\nwait 1\n" +
+            "set GameSetting.currentdienum 10\nGameManger.showComplettask\nwait 1\nshow showachievement.des\nshow taskManager.completestr\n", out string second);
+        Assert.Contains("taskManager.numhonor = 0\ntaskManager.numhonor = 10", first);
+        Assert.Contains("Uimanager.maxscore = 1500\nUimanager.honortext = 10", second);
+        Assert.Contains("showachievement.des = 死亡次数 Lv1\ntaskManager.completestr = [ Lv1]", second);
+    }
+
+    [Fact]
+    public void SoulRealmLevelFollowsTheCumulativeScoreAndUnlocksModes()
+    {
+        var run = HostRun.Run(Boot + "show Uimanager.hunjingleveltext\nset loadscence.myuser.userleijiScore 21000\n" +
+            "UnityEngine.SceneManagement.SceneManager.LoadScene 2\nwait 8\nshow Uimanager.hunjingleveltext\nUnityEngine.PlayerPrefs.GetInt hunjinlevel\n" +
+            "Uimanager.OpenPlayModleMenu\nshow Uimanager.liLianDangban.activeSelf\nshow Uimanager.bossDangBan.activeSelf\n" +
+            "show Uimanager.nanDuZheDang_button[1].activeSelf\n");
+        Assert.Contains("Uimanager.hunjingleveltext = 1", run.Out);
+        Assert.Contains("Uimanager.hunjingleveltext = 3\nUnityEngine.PlayerPrefs.GetInt = 2", run.Out);
+        Assert.Contains("liLianDangban.activeSelf = False\nUimanager.bossDangBan.activeSelf = False\nUimanager.nanDuZheDang_button[1].activeSelf = True", run.Out);
+    }
+
+    [Fact]
+    public void AStartCostsTwoStaminaAndTooLittleOpensTheShortageMenu()
+    {
+        var run = HostRun.Run(Boot + "set GameSetting.tili 1\nUimanager.OnNormalStartButtonDown\nwait 1\nshow GameSetting.tili\n" +
+            "show Uimanager.TiLiBZMenu.transform.localScale\nscene\nUimanager.ClosedTiLiBuCuMenu\nset GameSetting.isRecoverTiliTime 0\nwait 0.1\n" +
+            "show GameSetting.tili\nUimanager.OnNormalStartButtonDown\nwait 3\nshow GameSetting.tili\nscene\n");
+        Assert.Contains("GameSetting.tili = 1\nUimanager.TiLiBZMenu.transform.localScale = (1.00, 1.00, 1.00)\n2 memu 2", run.Out);
+        Assert.Contains("GameSetting.tili = 2\n", run.Out);
+        Assert.Contains("GameSetting.tili = 0\n3 game", run.Out);
+    }
+
+    [Fact]
+    public void StaminaRecoveredWhileAwayStopsAtTwenty()
+    {
+        long saved = Convert.ToInt64((DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds) - 3000;
+        Two("set GameSetting.tili 5\nwait 0.1\nGameSetting.SaveTiliNum\nUnityEngine.PlayerPrefs.SetFloat lastRecoverTiliTime " + saved + "\n",
+            "show GameSetting.tili\n", out string second);
+        Assert.Contains("GameSetting.tili = 20", second);
+    }
+
+    [Fact]
+    public void ShopDescriptionsHelpAndTipPanelsOpenAndClose()
+    {
+        var run = HostRun.Run(Boot + "Uimanager.OpenShop\nUimanager.OpenNextShop\nshow Uimanager.IapMemu02.activeSelf\nUimanager.CloseShop\n" +
+            "show Uimanager.shopMemu.activeSelf\nlevelButton.mBloodDescribe\nshow levelButton.leveldescribe.activeSelf\nlevelButton.mBloodDescribe\n" +
+            "show levelButton.leveldescribe.activeSelf\nUimanager.HelpPaiHangBang\nshow Uimanager.helpMenu.activeSelf\nUimanager.ClosedHelpMenu\n" +
+            "show Uimanager.helpMenu.activeSelf\nUimanager.Tip short\nshow TipPanel.tipText\nTipPanel.HidePanel 1\nshow Uimanager.tipPanel.activeSelf\n");
+        Assert.Contains("Uimanager.IapMemu02.activeSelf = True\nUimanager.shopMemu.activeSelf = False", run.Out);
+        Assert.Contains("leveldescribe.activeSelf = True\nlevelButton.leveldescribe.activeSelf = False", run.Out);
+        Assert.Contains("Uimanager.helpMenu.activeSelf = True\nUimanager.helpMenu.activeSelf = False", run.Out);
+        Assert.Contains("TipPanel.tipText = short\nUimanager.tipPanel.activeSelf = False", run.Out);
+    }
+}
