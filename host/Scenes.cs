@@ -39,6 +39,7 @@ public static class Scenes
         Player.AddScene(5, "boss 2", () => Game(2));
         Player.AddScene(6, "boss 3", () => Game(3));
         Animator.AddTransition("TiLiAnima", "play", "Tili");
+        Animator.AddExit("TiLiAnima", "Tili", "Idle");
         Animator.AddEvent("logo", "logo", "_logocomplte");
     }
 
@@ -53,6 +54,9 @@ public static class Scenes
             camera.AddComponent(filter);
         var game = camera.AddComponent<GameManger>();
         game.isBossScence = boss > 0;
+        // Panels the scene starts with hidden.
+        foreach (var panel in new[] { game.MemuGameover, game.fuHuoBtn, game.playButton, game.jiaoCheng, game.frist_juanzhouMemu, game.frist_wudiMemu, game.frist_xuepingMemu, game.frist_flyMemu })
+            panel.SetActive(false);
         var player = Add<playercontrol>("player");
         player.gameObject.AddComponent<Collider>();
         player.gameObject.AddComponent<AudioSource>();

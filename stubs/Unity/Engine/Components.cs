@@ -63,6 +63,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<(string, string), string> transitions = new Dictionary<(string, string), string>();
         static readonly Dictionary<(string, string), string> events = new Dictionary<(string, string), string>();
+        static readonly Dictionary<(string, string), string> exits = new Dictionary<(string, string), string>();
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         readonly Dictionary<int, float> weights = new Dictionary<int, float>();
         readonly Dictionary<int, AnimatorStateInfo> states = new Dictionary<int, AnimatorStateInfo>();
@@ -74,6 +75,8 @@ namespace UnityEngine
 
         public static void AddTransition(string objectName, string trigger, string state) { transitions[(objectName, trigger)] = state; }
         public static void AddEvent(string objectName, string state, string method) { events[(objectName, state)] = method; }
+        /// <summary>Asset data: when the state's clip ends, the animator goes on to the next state.</summary>
+        public static void AddExit(string objectName, string state, string next) { exits[(objectName, state)] = next; }
 
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out var v) && v is bool b && b; }
@@ -103,6 +106,7 @@ namespace UnityEngine
                     a.states[layer] = s;
                     if (s.normalizedTime >= 1 && a.ended.Add(layer) && events.TryGetValue((a.gameObject.name, s.state), out var method))
                         a.gameObject.SendMessage(method);
+                    if (s.normalizedTime >= 1 && exits.TryGetValue((a.gameObject.name, s.state), out var next)) a.Play(next, layer, 0);
                 }
             }
         }

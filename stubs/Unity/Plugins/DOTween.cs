@@ -56,7 +56,11 @@ namespace DG.Tweening
 
         static void Update(float deltaTime)
         {
-            foreach (var t in tweens.ToList()) if (!t.killed && t.playing) t.Advance(deltaTime);
+            // Safe mode, as DOTween's default: a tween whose target is gone is killed.
+            foreach (var t in tweens.ToList())
+                if (!t.killed && t.playing)
+                    try { t.Advance(deltaTime); }
+                    catch (NullReferenceException) { t.killed = true; }
             tweens.RemoveAll(t => t.killed);
         }
 
