@@ -2,6 +2,7 @@
 // Dropdown's options and the animator data the game polls. The scenes' art and layout are not here.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -61,6 +62,9 @@ public static class Scenes
         player.gameObject.AddComponent<Collider>();
         player.gameObject.AddComponent<AudioSource>();
         player.fangchuban.SetActive(false);
+        // The trail: four materials, and four textures for each of the six trail skins.
+        player.currenttuowei = player.currenttuowei.Take(4).ToArray();
+        player.tuoweis = player.tuoweis.Concat(player.tuoweis).Concat(player.tuoweis).Take(24).ToArray();
         for (int i = 0; i < 3; i++)
         {
             // The three characters are the player's children 0–2, hidden until GameManger.ChoesPlayer shows one.
