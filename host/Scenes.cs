@@ -96,6 +96,9 @@ public static class Scenes
         manager.isZhiNianBoss = boss == 1;
         manager.isWangNianBoss = boss == 2;
         manager.isTanNianBoss = boss == 3;
+        // The boss's Animator and its model (child 0, turned toward the player); the encounter point 10 tiles ahead.
+        manager.gameObject.AddComponent<Animator>();
+        new GameObject("boss").transform.SetParent(manager.transform);
         manager.targetPos.transform.position = new Vector3(0, 0, 20);
         Add<CamFollow>("CamFollow").gameObject.AddComponent<Camera>();
     }
