@@ -2792,6 +2792,7 @@ public class playercontrol : MonoBehaviour
                         {
 
                             BossManager._instance.BossMovePlay();
+                            isboss = false;
                             isinvincible = false;
                             BossManager._instance.speed = 80;
 
