@@ -42,4 +42,36 @@ public class BossTests
         Assert.DoesNotContain("GameSetting.bossModeIndex = 0", again.Out);
         Assert.Matches("[56] boss [23]", again.Out);
     }
+
+    /// <summary>Seven attacks on the first (enemy) tiles bring the player to the encounter point 10 tiles ahead.</summary>
+    const string ToTheBoss = "key Z\nkey Z\nkey Z\nkey Z\nkey Z\nkey Z\nkey Z\nwait 0.3\n";
+
+    [Fact]
+    public void HitsTakeTheThreeBarsDownAndTheDeadBossEndsTheHunt()
+    {
+        string data = HostRun.NewDataDir();
+        var run = HostRun.Run(Boot + "Uimanager.OnBossModeButtonDown\nwait 4\nset playercontrol.playerDamage 30\n" + ToTheBoss +
+            "show BossManager.bossLifeValue\nshow BossManager.isBossMove\n" +
+            "key Z\nshow BossManager.bossLifeSliderYellow.value\nkey Z\nshow BossManager.bossLifeSliderViolet.value\n" +
+            "key Z\nshow BossManager.bossLifeSliderRed.value\nshow GameSetting.isBossShoulie\n" +
+            "GameManger.JiuZiFlop 0\nshow GameManger.jiuZiCost\nGameManger.JiuZiFlop 1\nshow GameManger.jiuZiCost\n" +
+            "GameManger.JiuZiFlop 0\nshow GameManger.jiuZiCost\n", data);
+        Assert.Contains("BossManager.bossLifeValue = 90\nBossManager.isBossMove = False", run.Out);
+        Assert.Contains("BossManager.bossLifeSliderYellow.value = 0\nBossManager.bossLifeSliderViolet.value = 0\nBossManager.bossLifeSliderRed.value = 0\n" +
+            "GameSetting.isBossShoulie = True", run.Out);
+        Assert.Contains("GameManger.jiuZiCost = 0\nGameManger.JiuZiFlop = ", run.Out);
+        Assert.Contains("GameManger.jiuZiCost = 500\nGameManger.JiuZiFlop = ", run.Out);
+        Assert.Contains("GameManger.jiuZiCost = 750", run.Out);
+        Assert.Contains("GameSetting.isBossShoulie = True", HostRun.Run(Boot + "show GameSetting.isBossShoulie\n", data).Out);
+    }
+
+    [Fact]
+    public void BossMovesOnWhenTheTimeRunsOutAndIsFoughtAgain()
+    {
+        var run = HostRun.Run(Boot + "UnityEngine.SceneManagement.SceneManager.LoadScene 6\nwait 1\n" + ToTheBoss +
+            "key Z\nwait 5\nshow BossManager.isBossMove\nwait 0.5\nshow BossManager.transform.position\n" +
+            "key Z\nkey Z\nkey Z\nkey X\nkey X\nkey X\nkey X\nwait 0.3\nshow BossManager.isBossMove\nkey Z\nshow BossManager.bossLifeValue\n");
+        Assert.Contains("BossManager.isBossMove = True\nBossManager.transform.position = (0.00, 0.00, 3", run.Out);
+        Assert.Contains("BossManager.isBossMove = False\nBossManager.bossLifeValue = 88", run.Out);
+    }
 }
