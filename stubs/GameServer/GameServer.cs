@@ -67,25 +67,33 @@ public class GameServer
             HttpListenerContext ctx;
             try { ctx = await listener.GetContextAsync(); }
             catch (Exception) { return; }
-            string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
-            Dictionary<string, string> form = body.Split('&', StringSplitOptions.RemoveEmptyEntries)
-                .Select(p => p.Split('=', 2))
-                .ToDictionary(p => WebUtility.UrlDecode(p[0]), p => p.Length > 1 ? WebUtility.UrlDecode(p[1]) : "");
-            string path = ctx.Request.Url.AbsolutePath;
-            string answer;
-            lock (gate) answer = Answer(path, form);
-            Console.WriteLine(path + " " + string.Join("&", form.Select(f => f.Key + "=" + f.Value)) + " -> " + (answer ?? "404"));
-            if (answer == null)
-            {
-                ctx.Response.StatusCode = 404;
-                ctx.Response.Close();
-                continue;
-            }
+            // a caller that went away must not stop the server
+            try { Handle(ctx); }
+            catch (Exception e) { Console.WriteLine(e.Message); }
+        }
+    }
+
+    void Handle(HttpListenerContext ctx)
+    {
+        string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+        Dictionary<string, string> form = body.Split('&', StringSplitOptions.RemoveEmptyEntries)
+            .Select(p => p.Split('=', 2))
+            .ToDictionary(p => WebUtility.UrlDecode(p[0]), p => p.Length > 1 ? WebUtility.UrlDecode(p[1]) : "");
+        string path = ctx.Request.Url.AbsolutePath;
+        string answer;
+        lock (gate) answer = Answer(path, form);
+        Console.WriteLine(path + " " + string.Join("&", form.Select(f => f.Key + "=" + f.Value)) + " -> " + (answer ?? "404"));
+        if (answer == null)
+        {
+            ctx.Response.StatusCode = 404;
+        }
+        else
+        {
             byte[] bytes = Encoding.UTF8.GetBytes(answer);
             ctx.Response.ContentType = "application/json; charset=utf-8";
             ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            ctx.Response.Close();
         }
+        ctx.Response.Close();
     }
 
     string Answer(string path, Dictionary<string, string> form)

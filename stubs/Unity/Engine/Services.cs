@@ -44,7 +44,13 @@ namespace UnityEngine
             catch (Exception e) { return ("", e.Message); }
         }
 
-        public bool isDone { get { return request.IsCompleted; } }
+        readonly int frame = Time.frameCount;
+
+        /// <summary>
+        /// The answer comes two frames later (a real request takes some frames), and that frame waits for it: the host
+        /// never sleeps, so game time would outrun any server.
+        /// </summary>
+        public bool isDone { get { return Time.frameCount > frame + 1 && request.Wait(client.Timeout); } }
         public string text { get { return request.Result.text; } }
         public string error { get { return request.Result.error; } }
     }
