@@ -68,10 +68,11 @@ public static class Program
         else if (method.ReturnType != typeof(void)) Console.WriteLine(words[0] + " = " + Format(result));
     }
 
-    static Type Find(string name)
+    static Type Find(string name) { return Type(name) ?? throw new TypeLoadException("no type " + name); }
+
+    static Type Type(string name)
     {
-        return new[] { typeof(Uimanager).Assembly, typeof(Player).Assembly }.Select(a => a.GetType(name)).FirstOrDefault(t => t != null)
-            ?? throw new TypeLoadException("no type " + name);
+        return new[] { typeof(Uimanager).Assembly, typeof(Player).Assembly }.Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
     }
 
     static object Live(Type type) { return Player.Find(type) ?? throw new InvalidOperationException("no live " + type.Name); }
@@ -80,15 +81,17 @@ public static class Program
     static void Resolve(string path, out object owner, out MemberInfo member)
     {
         string[] parts = path.Split('.');
-        Type type = Find(parts[0]);
+        int first = 1;
+        while (first < parts.Length - 1 && Type(string.Join(".", parts.Take(first))) == null) first++;
+        Type type = Find(string.Join(".", parts.Take(first)));
         owner = null;
         member = null;
-        for (int i = 1; i < parts.Length; i++)
+        for (int i = first; i < parts.Length; i++)
         {
             var m = Regex.Match(parts[i], @"^([^\[]+)(?:\[(\d+)\])?$");
-            if (i > 1) { owner = Get(owner, member); type = owner.GetType(); }
+            if (i > first) { owner = Get(owner, member); type = owner.GetType(); }
             member = (MemberInfo)type.GetField(m.Groups[1].Value, All) ?? type.GetProperty(m.Groups[1].Value, All) ?? throw new MissingMemberException(type.Name, m.Groups[1].Value);
-            if (i == 1 && !IsStatic(member)) owner = Live(type);
+            if (i == first && !IsStatic(member)) owner = Live(type);
             if (m.Groups[2].Success) { owner = ((IList)Get(owner, member))[int.Parse(m.Groups[2].Value)]; member = null; type = owner.GetType(); }
         }
     }
