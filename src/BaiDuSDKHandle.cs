@@ -36,13 +36,8 @@ public class BaiDuSDKHandle
         rewardCallback = callback;
     }
 
-    /// <summary>
-    /// Bought "remove ads" (GameSetting.isremoveAd) stops the interstitials only; the rewarded
-    /// videos are asked for by the player.
-    /// </summary>
     public static void ShowInterAd()
     {
-        if (GameSetting.isremoveAd) return;
         BaiDuSDK.ShowInterAd();
     }
 

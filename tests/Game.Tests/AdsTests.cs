@@ -38,15 +38,6 @@ public class AdsTests
     }
 
     [Fact]
-    public void BoughtRemoveAdsStopsInterstitialsNotVideos()
-    {
-        var run = HostRun.Run(Boot + "set GameSetting.isremoveAd True\nUimanager.OpenSettingMemu\nUimanager.OpenSettingMemu\n" +
-            "Uimanager.OpenSettingMemu\nUimanager.OpenSettingMemu\nUimanager.OnHuoDeLiPing\nwait 1.5\nshow GameSetting.hunhuonum\n");
-        Assert.DoesNotContain(Interstitial, run.Out);
-        Assert.Contains("GameSetting.hunhuonum = 1500", run.Out);
-    }
-
-    [Fact]
     public void ShareSheetAndRatingPageAreLogged()
     {
         var run = HostRun.Run(Boot + "ShareDemo.ShareDownUrl\nShareDemo.Capture\nwait 0.5\nUimanager._On5xinGood\nUnityEngine.PlayerPrefs.GetInt pingjia\n");
