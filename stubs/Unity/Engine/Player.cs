@@ -223,10 +223,12 @@ namespace UnityEngine
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
                 foreach (var f in Fields(pair.Value.GetType()))
                     if (f.GetValue(pair.Value) is Object o && map.TryGetValue(o, out var mapped)) f.SetValue(pair.Value, mapped);
-            copy.transform.localPosition = source.transform.position;
-            copy.transform.localEulerAngles = source.transform.eulerAngles;
+            if (parent == null)
+            {
+                copy.transform.localPosition = source.transform.position;
+                copy.transform.localEulerAngles = source.transform.eulerAngles;
+            }
             copy.transform.SetParent(parent);
-            if (parent != null) copy.transform.localPosition = source.transform.localPosition;
             copy.placeholderOwner = source.placeholderOwner;
             foreach (var b in map.Values.OfType<MonoBehaviour>().ToList()) { behaviours.Add(b); b.ActiveChanged(false); }
             return original is GameObject ? (T)(Object)copy : (T)map[original];
