@@ -4,7 +4,6 @@ using Xunit;
 /// <summary>Jobs 3, 5, 15 (the rewarded +10 stamina) and 16: interstitials, share and rate, videos that reward.</summary>
 public class AdsTests
 {
-    const string Boot = "wait 6\n";
     const string Mark = "scene\n";
     const string Interstitial = "] showInterstitialAd";
     const string Video = "] showRewardedVideoAd";
@@ -17,7 +16,7 @@ public class AdsTests
     [Fact]
     public void InterstitialOnEveryFourthPanelAndAfterIdle()
     {
-        var run = HostRun.Run(Boot + "Uimanager.OpenSettingMemu\nUimanager.OpenAchievementMemu\nUimanager.OpenSettingMemu\n" + Mark +
+        var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenSettingMemu\nUimanager.OpenAchievementMemu\nUimanager.OpenSettingMemu\n" + Mark +
             "Uimanager.OnfuwenButtondown\n" + Mark + "wait 99\n" + Mark + "wait 1.5\n" + Mark);
         string[] parts = Parts(run.Out);
         Assert.Equal(0, Count(parts[0], Interstitial));
@@ -29,7 +28,7 @@ public class AdsTests
     [Fact]
     public void InterstitialOnReturnOnlyAfterMoreThan90sAway()
     {
-        var run = HostRun.Run(Boot + "Uimanager.OpenSettingMemu\nMyBackTime.OnApplicationFocus False\nwait 60\n" + Mark +
+        var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenSettingMemu\nMyBackTime.OnApplicationFocus False\nwait 60\n" + Mark +
             "MyBackTime.OnApplicationFocus True\n" + Mark + "Uimanager.OpenSettingMemu\nMyBackTime.OnApplicationFocus False\nwait 91\n" + Mark +
             "MyBackTime.OnApplicationFocus True\n" + Mark);
         string[] parts = Parts(run.Out);
@@ -40,7 +39,7 @@ public class AdsTests
     [Fact]
     public void ShareSheetAndRatingPageAreLogged()
     {
-        var run = HostRun.Run(Boot + "ShareDemo.ShareDownUrl\nShareDemo.Capture\nwait 0.5\nUimanager._On5xinGood\nUnityEngine.PlayerPrefs.GetInt pingjia\n");
+        var run = HostRun.Run(HostRun.Boot + "ShareDemo.ShareDownUrl\nShareDemo.Capture\nwait 0.5\nUimanager._On5xinGood\nUnityEngine.PlayerPrefs.GetInt pingjia\n");
         Assert.Contains("] ShareUrl 步步惊心刀刀动魄，体验刀尖上跳跃的心脏。 | 分享下载链接 | 分享到:", run.Out);
         Assert.Contains("Shot4Share.png", run.Out.Substring(run.Out.IndexOf("] ShareImg ")));
         Assert.Contains("[GJCNativeShare] rating page", run.Out);
@@ -50,7 +49,7 @@ public class AdsTests
     [Fact]
     public void RewardedVideoGivesTenStaminaUpTo20()
     {
-        var run = HostRun.Run(Boot + "set GameSetting.tili 5\nUimanager.OnFreeReward10Tili\nwait 4\nshow GameSetting.tili\n" +
+        var run = HostRun.Run(HostRun.Boot + "set GameSetting.tili 5\nUimanager.OnFreeReward10Tili\nwait 4\nshow GameSetting.tili\n" +
             "set GameSetting.tili 15\nUimanager.OnFreeReward10Tili\nwait 4\nshow GameSetting.tili\n");
         Assert.Contains("GameSetting.tili = 15\n", run.Out);
         Assert.Contains("GameSetting.tili = 20\n", run.Out);
@@ -59,7 +58,7 @@ public class AdsTests
     [Fact]
     public void VideoRewardGoesOnlyToTheHandlerRegisteredLast()
     {
-        var run = HostRun.Run(Boot + "set GameSetting.tili 5\nUimanager.OnHuoDeLiPing\nwait 1.5\nUimanager.OnFreeReward10Tili\nwait 4\n" +
+        var run = HostRun.Run(HostRun.Boot + "set GameSetting.tili 5\nUimanager.OnHuoDeLiPing\nwait 1.5\nUimanager.OnFreeReward10Tili\nwait 4\n" +
             "show GameSetting.hunhuonum\nshow GameSetting.tili\n");
         Assert.Contains("GameSetting.hunhuonum = 1500\n", run.Out);
         Assert.Contains("GameSetting.tili = 15\n", run.Out);
@@ -69,9 +68,9 @@ public class AdsTests
     public void FreeGiftIsKeptAfterRestartAndNoVideoBeforeSixHours()
     {
         string data = HostRun.NewDataDir();
-        var first = HostRun.Run(Boot + "Uimanager.OpenRedeemCodePanel\nUimanager.OnHuoDeLiPing\nwait 1.5\nshow GameSetting.hunhuonum\n", data);
+        var first = HostRun.Run(HostRun.Boot + "Uimanager.OpenRedeemCodePanel\nUimanager.OnHuoDeLiPing\nwait 1.5\nshow GameSetting.hunhuonum\n", data);
         Assert.Contains("GameSetting.hunhuonum = 1500", first.Out);
-        var second = HostRun.Run(Boot + Mark + "Uimanager.OpenRedeemCodePanel\nUimanager.OnHuoDeLiPing\nwait 1.5\nshow GameSetting.hunhuonum\n", data);
+        var second = HostRun.Run(HostRun.Boot + Mark + "Uimanager.OpenRedeemCodePanel\nUimanager.OnHuoDeLiPing\nwait 1.5\nshow GameSetting.hunhuonum\n", data);
         Assert.DoesNotContain(Video, Parts(second.Out)[1]);
         Assert.Contains("GameSetting.hunhuonum = 1500", second.Out);
     }

@@ -7,6 +7,9 @@ using Xunit;
 /// <summary>Runs the start (host) as a child process on the given commands, as a person would type them.</summary>
 public static class HostRun
 {
+    /// <summary>Game time from the start to the menu.</summary>
+    public const string Boot = "wait 6\n";
+
     public sealed class Result
     {
         public string Out, Err;

@@ -5,13 +5,12 @@ using Xunit;
 /// stamina and panels.</summary>
 public class MenuTests
 {
-    const string Boot = "wait 6\n";
 
     static string Two(string first, string second, out string secondOut)
     {
         string data = HostRun.NewDataDir();
-        string firstOut = HostRun.Run(Boot + first, data).Out;
-        secondOut = HostRun.Run(Boot + second, data).Out;
+        string firstOut = HostRun.Run(HostRun.Boot + first, data).Out;
+        secondOut = HostRun.Run(HostRun.Boot + second, data).Out;
         return firstOut;
     }
 
@@ -39,7 +38,7 @@ public class MenuTests
     [Fact]
     public void ThirtyFragmentsUnlockASkinThenRerollItsBonuses()
     {
-        var run = HostRun.Run(Boot + "Uimanager._OnlevelButtondown\nGameSetting.OnBaiRenChangeNextSkin\nGameSetting.OnUpgradeSkinButtonDown\n" +
+        var run = HostRun.Run(HostRun.Boot + "Uimanager._OnlevelButtondown\nGameSetting.OnBaiRenChangeNextSkin\nGameSetting.OnUpgradeSkinButtonDown\n" +
             "show Uimanager.tipPanel.activeSelf\nshow GameSetting.jiesuoSkin[1]\nset GameSetting.suiPianNum 90\nGameSetting.OnUpgradeSkinButtonDown\n" +
             "show GameSetting.jiesuoSkin[1]\nshow GameSetting.CurrentSkin[1]\nshow GameSetting.suiPianNum\nGameSetting.OnUpgradeSkinButtonDown\n" +
             "GameSetting.OnUpgradeSkinButtonDown\nshow GameSetting.list_baiRen_WuMian1\nGameSetting.SkinEffect\nshow GameSetting.numPlayer1_MaxlifeValue\n" +
@@ -99,7 +98,7 @@ public class MenuTests
     [Fact]
     public void SoulRealmLevelFollowsTheCumulativeScoreAndUnlocksModes()
     {
-        var run = HostRun.Run(Boot + "show Uimanager.hunjingleveltext\nset loadscence.myuser.userleijiScore 21000\n" +
+        var run = HostRun.Run(HostRun.Boot + "show Uimanager.hunjingleveltext\nset loadscence.myuser.userleijiScore 21000\n" +
             "UnityEngine.SceneManagement.SceneManager.LoadScene 2\nwait 8\nshow Uimanager.hunjingleveltext\nUnityEngine.PlayerPrefs.GetInt hunjinlevel\n" +
             "Uimanager.OpenPlayModleMenu\nshow Uimanager.liLianDangban.activeSelf\nshow Uimanager.bossDangBan.activeSelf\n" +
             "show Uimanager.nanDuZheDang_button[1].activeSelf\n");
@@ -111,7 +110,7 @@ public class MenuTests
     [Fact]
     public void AStartCostsTwoStaminaAndTooLittleOpensTheShortageMenu()
     {
-        var run = HostRun.Run(Boot + "set GameSetting.tili 1\nUimanager.OnNormalStartButtonDown\nwait 1\nshow GameSetting.tili\n" +
+        var run = HostRun.Run(HostRun.Boot + "set GameSetting.tili 1\nUimanager.OnNormalStartButtonDown\nwait 1\nshow GameSetting.tili\n" +
             "show Uimanager.TiLiBZMenu.transform.localScale\nscene\nUimanager.ClosedTiLiBuCuMenu\nset GameSetting.isRecoverTiliTime 0\nwait 0.1\n" +
             "show GameSetting.tili\nUimanager.OnNormalStartButtonDown\nwait 3\nshow GameSetting.tili\nscene\n");
         Assert.Contains("GameSetting.tili = 1\nUimanager.TiLiBZMenu.transform.localScale = (1.00, 1.00, 1.00)\n2 memu 2", run.Out);
@@ -131,7 +130,7 @@ public class MenuTests
     [Fact]
     public void ShopDescriptionsHelpAndTipPanelsOpenAndClose()
     {
-        var run = HostRun.Run(Boot + "Uimanager.OpenShop\nUimanager.OpenNextShop\nshow Uimanager.IapMemu02.activeSelf\nUimanager.CloseShop\n" +
+        var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenShop\nUimanager.OpenNextShop\nshow Uimanager.IapMemu02.activeSelf\nUimanager.CloseShop\n" +
             "show Uimanager.shopMemu.activeSelf\nlevelButton.mBloodDescribe\nshow levelButton.leveldescribe.activeSelf\nlevelButton.mBloodDescribe\n" +
             "show levelButton.leveldescribe.activeSelf\nUimanager.HelpPaiHangBang\nshow Uimanager.helpMenu.activeSelf\nUimanager.ClosedHelpMenu\n" +
             "show Uimanager.helpMenu.activeSelf\nUimanager.Tip short\nshow TipPanel.tipText\nTipPanel.HidePanel 1\nshow Uimanager.tipPanel.activeSelf\n");

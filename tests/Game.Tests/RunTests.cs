@@ -6,9 +6,8 @@ using Xunit;
 /// <summary>Jobs 17, 18 and 24–34: a run from the menu's start through play, death and settlement to the restart.</summary>
 public class RunTests
 {
-    const string Boot = "wait 6\n";
     // The 教程 toggle: its first ten tiles hold enemies (attack) and the next ten are empty (jump).
-    const string Tutorial = Boot + "Uimanager.OpenPlayModleMenu\nset Uimanager.nanDuTogoole[3].isOn true\nUimanager.OnNormalStartButtonDown\nwait 3\n";
+    const string Tutorial = HostRun.Boot + "Uimanager.OpenPlayModleMenu\nset Uimanager.nanDuTogoole[3].isOn true\nUimanager.OnNormalStartButtonDown\nwait 3\n";
     const string Die = "set GameManger.num_lifetime -1\nwait 0.5\nplayercontrol.Playerdie\n";
 
     static string Keys(string key, int n) { return string.Concat(Enumerable.Repeat("key " + key + "\n", n)); }
@@ -22,13 +21,13 @@ public class RunTests
     /// <summary>A blood-trial run of that role on the tutorial's tiles.</summary>
     static string Trial(string role)
     {
-        return Boot + "Uimanager.OnXueLianModeOpen\nUimanager.OnXueLianButtonDown " + role + "\nUnityEngine.PlayerPrefs.SetInt fristopengame 0\nwait 3\n";
+        return HostRun.Boot + "Uimanager.OnXueLianModeOpen\nUimanager.OnXueLianButtonDown " + role + "\nUnityEngine.PlayerPrefs.SetInt fristopengame 0\nwait 3\n";
     }
 
     [Fact]
     public void DifficultySetsItsNumbersSpendsStaminaAndLoadsTheGame()
     {
-        var run = HostRun.Run(Boot + "Uimanager.OpenPlayModleMenu\nset Uimanager.nanDuTogoole[1].isOn true\nUimanager.OnNormalStartButtonDown\nwait 3\n" +
+        var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenPlayModleMenu\nset Uimanager.nanDuTogoole[1].isOn true\nUimanager.OnNormalStartButtonDown\nwait 3\n" +
             "scene\nshow GameSetting.kouXueNum\nshow GameSetting.scoreMultiple\nshow GameSetting.jiaXueNum\nshow GameSetting.tili\n");
         Assert.Contains("3 game\nGameSetting.kouXueNum = 7\nGameSetting.scoreMultiple = 5\nGameSetting.jiaXueNum = 2.25\nGameSetting.tili = 18\n", run.Out);
         Assert.DoesNotContain("Exception", run.Err);
@@ -116,7 +115,7 @@ public class RunTests
     [Fact]
     public void TimeModeClockEndsTheRunAndSavesItsBest()
     {
-        var run = HostRun.Run(Boot + "Uimanager.OpenPlayModleMenu\nset Uimanager.nanDuTogoole[4].isOn true\nUimanager.OnNormalStartButtonDown\n" +
+        var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenPlayModleMenu\nset Uimanager.nanDuTogoole[4].isOn true\nUimanager.OnNormalStartButtonDown\n" +
             "UnityEngine.PlayerPrefs.SetInt fristopengame 0\nwait 3\nwait 1\nshow GameManger.timeModeTimer\nset floorcreat.num_creatfloor2chushi 10\n" +
             Keys("Z", 10) + "key X\nshow GameManger.timeModeTimer\nwait 5\nset GameManger.timeModeTimer 0.2\nwait 0.5\nshow GameManger.GameOver\n" +
             "show GameManger.jiSuText.activeSelf\nGameManger.SkipRevive\nwait 0.5\nshow playercontrol.score\n" +
@@ -130,7 +129,7 @@ public class RunTests
     [Fact]
     public void TimeModeMissIsNeverAbsorbedAndCostsMore()
     {
-        var run = HostRun.Run(Boot + "Uimanager.OpenPlayModleMenu\nset Uimanager.nanDuTogoole[4].isOn true\nUimanager.OnNormalStartButtonDown\n" +
+        var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenPlayModleMenu\nset Uimanager.nanDuTogoole[4].isOn true\nUimanager.OnNormalStartButtonDown\n" +
             "UnityEngine.PlayerPrefs.SetInt fristopengame 0\nwait 3\nkey Z\nshow GameManger.num_lifetime\nkey X\nshow GameManger.num_lifetime\nshow GameSetting.missNum\n");
         float[] life = Values(run.Out, "GameManger.num_lifetime");
         Assert.InRange(life[0] - life[1], 7.2f, 7.2f + 0.2f);   // 6 × jiaXueNum 1.2, bairen's shield left full
@@ -166,7 +165,7 @@ public class RunTests
         Assert.Contains("GameManger.fuHuoBtn.activeSelf = True\nGameManger.MemuGameover.activeSelf = False\nGameManger.MemuGameover.activeSelf = True\n", run.Out);
         // Two pickups and the tier bonus of 5 for a score over 30; a fifth of the score in coins.
         Assert.Contains("GameSetting.hunhuonum = 7\nloadscence.myuser.userleijiScore = 40\nGameManger.coin = 8\n", run.Out);
-        var again = HostRun.Run(Boot + "show GameSetting.hunhuonum\nshow loadscence.myuser.userleijiScore\n", data);
+        var again = HostRun.Run(HostRun.Boot + "show GameSetting.hunhuonum\nshow loadscence.myuser.userleijiScore\n", data);
         Assert.Contains("GameSetting.hunhuonum = 7\nloadscence.myuser.userleijiScore = 40\n", again.Out);
     }
 

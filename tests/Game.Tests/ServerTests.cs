@@ -9,7 +9,6 @@ using Xunit;
 /// <summary>Jobs 7, 20, 21 and 22: usage statistics, leaderboards, pending orders, App Store receipts, against the server stand-in.</summary>
 public class ServerTests : IDisposable
 {
-    const string Boot = "wait 6\n";
     const string RankUrl = "/index.php/ajaxgateway/index/user_c/getRankList";
 
     readonly GameServer server = new GameServer();
@@ -50,7 +49,7 @@ public class ServerTests : IDisposable
     [Fact]
     public void MenuHandlersRecordUsageStatus()
     {
-        HostRun.Run(Boot + "Uimanager.OnPlayerButtondown\nwait 0.1\n", env: env);
+        HostRun.Run(HostRun.Boot + "Uimanager.OnPlayerButtondown\nwait 0.1\n", env: env);
         var status = Assert.Single(Posted("user_c/recordUserStatus"));
         Assert.Equal("打开角色面板", status["status"]);
         Assert.Equal("phone1", status["simDeviceKey"]);
@@ -61,7 +60,7 @@ public class ServerTests : IDisposable
     {
         Upload("Bob", "900", "-1");
         Upload("Bob", "70", "1");
-        var run = HostRun.Run(Boot + "Uimanager.OpenRank\nshow Uimanager.CreatUserMenu.activeSelf\n" +
+        var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenRank\nshow Uimanager.CreatUserMenu.activeSelf\n" +
             "set GameSetting.maxscore 500\nset Uimanager.input_username Alice\nUimanager.OnCreatUser\nwait 0.1\n" +
             "show Uimanager.CreatUserMenu.activeSelf\nshow Uimanager.mypaihangnum\nshow " + Cell("paihangmemu", 0, 1) + ".color\n" +
             "show " + Cell("paihangmemu", 1, 1) + "\n" +
@@ -84,12 +83,12 @@ public class ServerTests : IDisposable
     {
         Upload("Bob", "900", "-1");
         string data = HostRun.NewDataDir();
-        var run = HostRun.Run(Boot + "Uimanager.OpenRank\nset Uimanager.input_username Bob\nUimanager.OnCreatUser\nwait 0.1\n" +
+        var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenRank\nset Uimanager.input_username Bob\nUimanager.OnCreatUser\nwait 0.1\n" +
             "show Uimanager.showTiptext\nshow Uimanager.userName\nset Uimanager.input_username\nUimanager.OnCreatUser\nwait 0.1\n" +
             "show Uimanager.showTiptext\nshow Uimanager.CreatUserMenu.activeSelf\n", data, env);
         Assert.Contains("Uimanager.showTiptext = 用户名已被使用，请重新输入\nUimanager.userName = \n", run.Out);
         Assert.Contains("Uimanager.showTiptext = 用户名不能为空，请重新输入\nUimanager.CreatUserMenu.activeSelf = True", run.Out);
-        var again = HostRun.Run(Boot + "show Uimanager.userName\n", data, env);
+        var again = HostRun.Run(HostRun.Boot + "show Uimanager.userName\n", data, env);
         Assert.Contains("Uimanager.userName = \n", again.Out);
     }
 
@@ -98,18 +97,18 @@ public class ServerTests : IDisposable
     {
         string data = HostRun.NewDataDir();
         var none = new Dictionary<string, string> { ["GAME_SERVER"] = "http://127.0.0.1:1" };
-        var run = HostRun.Run(Boot + "Uimanager.OpenRank\nset Uimanager.input_username Alice\nUimanager.OnCreatUser\nwait 0.1\n" +
+        var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenRank\nset Uimanager.input_username Alice\nUimanager.OnCreatUser\nwait 0.1\n" +
             "show Uimanager.showTiptext\nshow Uimanager.CreatUserMenu.activeSelf\n", data, none);
         Assert.Contains("Uimanager.showTiptext = 出现未知错误\nUimanager.CreatUserMenu.activeSelf = True", run.Out);
-        var again = HostRun.Run(Boot + "show Uimanager.userName\n", data, none);
+        var again = HostRun.Run(HostRun.Boot + "show Uimanager.userName\n", data, none);
         Assert.Contains("Uimanager.userName = \n", again.Out);
     }
 
     /// <summary>Saves a profile holding the pending orders, then starts again and opens the character panel.</summary>
     HostRun.Result CheckOrders(string data, string then)
     {
-        HostRun.Run(Boot + "set loadscence.myuser.usermydingdan [\"A1\",\"A2\"]\nloadscence.mSaveUser True\n", data, env);
-        return HostRun.Run(Boot + "Uimanager._OnlevelButtondown\nwait 3\n" + then, data, env);
+        HostRun.Run(HostRun.Boot + "set loadscence.myuser.usermydingdan [\"A1\",\"A2\"]\nloadscence.mSaveUser True\n", data, env);
+        return HostRun.Run(HostRun.Boot + "Uimanager._OnlevelButtondown\nwait 3\n" + then, data, env);
     }
 
     [Fact]
@@ -119,7 +118,7 @@ public class ServerTests : IDisposable
         var run = CheckOrders(data, "show GameSetting.hunhuonum\n");
         Assert.Equal(new[] { "A1", "A2" }, Posted("pay_c/billSubmit").Select(f => f["orderNo"]).Order());
         Assert.Contains("GameSetting.hunhuonum = 0", run.Out);
-        var again = HostRun.Run(Boot + "show loadscence.myuser.usermydingdan\nshow GameSetting.hunhuonum\n", data, env);
+        var again = HostRun.Run(HostRun.Boot + "show loadscence.myuser.usermydingdan\nshow GameSetting.hunhuonum\n", data, env);
         Assert.Contains("loadscence.myuser.usermydingdan = []\nGameSetting.hunhuonum = 0", again.Out);
     }
 
@@ -130,14 +129,14 @@ public class ServerTests : IDisposable
         string data = HostRun.NewDataDir();
         var run = CheckOrders(data, "show GameSetting.hunhuonum\nshow GameSetting.jiesuo_num\n");
         Assert.Contains("GameSetting.hunhuonum = 3300\nGameSetting.jiesuo_num = 1", run.Out);
-        var again = HostRun.Run(Boot + "show loadscence.usermydingdan\nshow GameSetting.hunhuonum\n", data, env);
+        var again = HostRun.Run(HostRun.Boot + "show loadscence.usermydingdan\nshow GameSetting.hunhuonum\n", data, env);
         Assert.Contains("loadscence.usermydingdan = []\nGameSetting.hunhuonum = 3300", again.Out);
     }
 
     [Fact]
     public void AppStoreReceiptIsPostedAndAnsweredUnpaid()
     {
-        var run = HostRun.Run(Boot + "GameSetting.IosCheakPay receipt-123\nwait 0.1\nshow GameSetting.hunhuonum\n", env: env);
+        var run = HostRun.Run(HostRun.Boot + "GameSetting.IosCheakPay receipt-123\nwait 0.1\nshow GameSetting.hunhuonum\n", env: env);
         var post = Assert.Single(Posted("pay_c/payResult2"));
         Assert.Equal("receipt-123", post["purseData"]);
         Assert.Equal("phone1", post["simDeviceKey"]);
