@@ -501,7 +501,7 @@ public class playercontrol : MonoBehaviour
                         crosstu.transform.gameObject.SetActive(false);
                         GameManger._instance.cameraraodong.SetActive(false);
                         fangchuban.SetActive(false);
-                        yield break;
+                        break;
                     }
                 }
             }
@@ -510,7 +510,6 @@ public class playercontrol : MonoBehaviour
             // and continuing to step tiles here would fight it.
             if (isfly)
             {
-                //当穿梭时还在飞行会有bug
                 Time.timeScale = 1;
                 myplayer[GameManger.player_num].SetActive(true);
 
@@ -520,7 +519,7 @@ public class playercontrol : MonoBehaviour
                 crosstu.transform.gameObject.SetActive(false);
                 GameManger._instance.cameraraodong.SetActive(false);
                 fangchuban.SetActive(false);
-                yield break;
+                break;
             }
             if (!transform.GetComponent<AudioSource>().isPlaying)
             {
@@ -553,11 +552,20 @@ public class playercontrol : MonoBehaviour
             // Because timeScale may be slowed to 0.1, this 0.1 s wait can take up to 1 real second
             // per tile near the end.
             yield return new WaitForSeconds(time);
+            // Death ends the pass-through where it is: no more tiles and no more score.
+            if (GameManger.GameOver)
+            {
+                myplayer[GameManger.player_num].SetActive(true);
+                break;
+            }
             PlayerMove();
 
 
             crossnumber--;
         }
+        // A pass-through that ends early (boss, flight, death) leaves no count behind, so the next
+        // scroll starts a new one.
+        crossnumber = 0;
 
     }
 
@@ -578,6 +586,16 @@ public class playercontrol : MonoBehaviour
             wudishow.SetActive(true);
             wuditu.transform.gameObject.SetActive(true);
             wuditu.enabled = true;
+        }
+        else
+        {
+            // The time has run out: invincibility ends and misses count again.
+            iswudi = false;
+            isinvincible = false;
+            wuditime = 0;
+            wudishow.SetActive(false);
+            wuditu.transform.gameObject.SetActive(false);
+            texiao_wudi.SetActive(false);
         }
         // Once the bar tween has shrunk below a quarter of its height, the effect is hidden and
         // the warning animation plays.
@@ -1103,11 +1121,12 @@ public class playercontrol : MonoBehaviour
     /// </summary>
     public void Playerdie()
     {
-        // The final score text is written before the game-over flags are raised. Slow motion is
-        // cancelled, so the end screen runs at normal speed.
+        // The final score text is written before the game-over flag is raised. The revive window
+        // and settlement wait for the task pop-ups, which set tongjifenshu when they end. Slow
+        // motion is cancelled, so the end screen runs at normal speed.
         textshowscore.text = score + "";
         GameManger.GameOver = true;
-        GameManger.tongjifenshu = true;
+        GameManger.tongjifenshu = false;
         crosstweener.Kill();
         Time.timeScale = 1;
         time = 0;
