@@ -204,6 +204,7 @@ public class GameManger : MonoBehaviour {
     public GameObject mMusic, mMuEffect;
     public bool isPause = false;
     public static float gmeTimeScale;
+    bool gmeFangchuban;
 	/// <summary>
 	/// Per-mode stats are set before _instance and the player are chosen. Time mode uses fixed
 	/// stats and a 100-second clock, and it hides the skill UI.
@@ -1526,17 +1527,17 @@ public class GameManger : MonoBehaviour {
         {
             if (GameSetting.CurrentSkin[0]&&(int)playercontrol.score>(int)GameSetting.xueLianBaiRenScore)
             {
-                ObscuredPrefs.SetInt("xueLianBaiRenScore", (int)playercontrol.score);
+                ObscuredPrefs.SetInt("xueLianBaiRenScore", GameSetting.xueLianBaiRenScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
             if (GameSetting.CurrentSkin[1] && (int)playercontrol.score > (int)GameSetting.xueLianWuMianScore)
             {
-                ObscuredPrefs.SetInt("xueLianWuMianScore", (int)playercontrol.score);
+                ObscuredPrefs.SetInt("xueLianWuMianScore", GameSetting.xueLianWuMianScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
             if (GameSetting.CurrentSkin[2] && (int)playercontrol.score > (int)GameSetting.xueLianBaiQiScore)
             {
-                ObscuredPrefs.SetInt("xueLianBaiQiScore", (int)playercontrol.score);
+                ObscuredPrefs.SetInt("xueLianBaiQiScore", GameSetting.xueLianBaiQiScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
         }
@@ -1544,17 +1545,17 @@ public class GameManger : MonoBehaviour {
         {
             if (GameSetting.CurrentSkin[3] && (int)playercontrol.score > (int)GameSetting.xueLianDaoKuangScore)
             {
-                ObscuredPrefs.SetInt("xueLianDaoKuangScore", (int)playercontrol.score);
+                ObscuredPrefs.SetInt("xueLianDaoKuangScore", GameSetting.xueLianDaoKuangScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
             if (GameSetting.CurrentSkin[4] && (int)playercontrol.score > (int)GameSetting.xueLianTuFuScore)
             {
-                ObscuredPrefs.SetInt("xueLianTuFuScore", (int)playercontrol.score);
+                ObscuredPrefs.SetInt("xueLianTuFuScore", GameSetting.xueLianTuFuScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
             if (GameSetting.CurrentSkin[5] && (int)playercontrol.score > (int)GameSetting.xueLianSiShenScore)
             {
-                ObscuredPrefs.SetInt("xueLianSiShenScore", (int)playercontrol.score);
+                ObscuredPrefs.SetInt("xueLianSiShenScore", GameSetting.xueLianSiShenScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
         }
@@ -1562,17 +1563,17 @@ public class GameManger : MonoBehaviour {
         {
             if (GameSetting.CurrentSkin[6] && (int)playercontrol.score > (int)GameSetting.xueLianXueJiScore)
             {
-                ObscuredPrefs.SetInt("xueLianXueJiScore", (int)playercontrol.score);
+                ObscuredPrefs.SetInt("xueLianXueJiScore", GameSetting.xueLianXueJiScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
             if (GameSetting.CurrentSkin[7] && (int)playercontrol.score > (int)GameSetting.xueLianBailingScore)
             {
-                ObscuredPrefs.SetInt("xueLianBailingScore", (int)playercontrol.score);
+                ObscuredPrefs.SetInt("xueLianBailingScore", GameSetting.xueLianBailingScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
             if (GameSetting.CurrentSkin[8] && (int)playercontrol.score > (int)GameSetting.xueLianHeiGuaFuScore)
             {
-                ObscuredPrefs.SetInt("xueLianHeiGuaFuScore", (int)playercontrol.score);
+                ObscuredPrefs.SetInt("xueLianHeiGuaFuScore", GameSetting.xueLianHeiGuaFuScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
         }
@@ -1588,7 +1589,7 @@ public class GameManger : MonoBehaviour {
     {
         if ((int)playercontrol.score > (int)GameSetting.timeModMaxScore)
         {
-            ObscuredPrefs.SetInt("timeModMaxScore", (int)playercontrol.score);
+            ObscuredPrefs.SetInt("timeModMaxScore", GameSetting.timeModMaxScore = (int)playercontrol.score);
             xinjilu.SetActive(true);
         }
         if (myplayer[0].activeSelf)
@@ -2092,8 +2093,8 @@ public class GameManger : MonoBehaviour {
         _cheated = true;
     }
     /// <summary>
-    /// The current time scale is saved and time is frozen. The play button only swaps the UI, so
-    /// resuming has to restore gmeTimeScale elsewhere.
+    /// The current time scale and guard are saved and time is frozen. The play button swaps the UI
+    /// back and restores them.
     /// </summary>
     public void OnPauseButtonDown()
     {
@@ -2108,6 +2109,7 @@ public class GameManger : MonoBehaviour {
             {
                 playercontrol._instance.crosstweener.Pause();
             }
+            gmeFangchuban = playercontrol._instance.fangchuban.activeSelf;
             playercontrol._instance.fangchuban.SetActive(true);
             playButton.SetActive(true);
         }
@@ -2116,6 +2118,9 @@ public class GameManger : MonoBehaviour {
     {
         PauseText.SetActive(true);
         playButton.SetActive(false);
+        Time.timeScale = gmeTimeScale;
+        playercontrol._instance.crosstweener.Play();
+        playercontrol._instance.fangchuban.SetActive(gmeFangchuban);
     }
 
     /// <summary>

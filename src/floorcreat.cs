@@ -38,6 +38,16 @@ public class floorcreat : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        //离开场景时地随之销毁（重新开始时这一帧可能又生成了地） 下一局从出生点重新生成
+        enmylist.Clear();
+        floorlist.Clear();
+        movelist.Clear();
+        num_creat = 0;
+        num_floor = 0;
+    }
+
     void CreatFloor()
     {
         if (num_creat == 0)

@@ -79,6 +79,7 @@ namespace DG.Tweening
     {
         public static void Kill(this Tween t) { if (t != null) t.killed = true; }  // as DOTween: a null tween is only warned about
         public static void Pause(this Tween t) { t.playing = false; }
+        public static T Play<T>(this T t) where T : Tween { if (t != null) t.playing = true; return t; }
         public static bool IsPlaying(this Tween t) { return t.playing && !t.killed; }
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
         public static Sequence AppendInterval(this Sequence s, float interval) { s.steps.Add((interval, null)); return s; }
