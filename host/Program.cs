@@ -52,6 +52,10 @@ public static class Program
                 Resolve(pv[0], out owner, out member);
                 Set(owner, member, pv.Length > 1 ? pv[1] : "");
                 return;
+            case "press":
+                Resolve(rest, out owner, out member);
+                ((Button)Get(owner, member)).onClick.Invoke();
+                return;
         }
         int dot = words[0].LastIndexOf('.');
         Type type = Find(words[0].Substring(0, dot));

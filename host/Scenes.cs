@@ -26,6 +26,22 @@ public static class Scenes
             ui.gameObject.AddComponent<AudioSource>();
             ui.gameObject.AddComponent<Camera>();
             ui.qualityDrop.options.AddRange(new[] { new Dropdown.OptionData(), new Dropdown.OptionData(), new Dropdown.OptionData() });
+            // The skin panel's four bonus lines: the two rolled ones (blank children 0 and 1), then the two main ones.
+            ui.skinValue.transform.GetChild(1);
+            ui.skinZhuShuXing01.transform.SetParent(ui.skinValue.transform);
+            ui.skinZhuShuXing02.transform.SetParent(ui.skinValue.transform);
+            // The bonus kinds' names, in scrolsliderMold's order (as CreatWeaponContent names them), then each role's
+            // skill (as taskManager names them); none holds the x that splits a bonus line into kind and value.
+            ui.text_SkinNrmal = ui.text_SkinNrmal.Take(5).ToArray();
+            ui.text_SkinSkill = ui.text_SkinSkill.Take(3).ToArray();
+            foreach (var (text, kind) in ui.text_SkinNrmal.Concat(ui.text_SkinSkill).Zip(new[] { "最大生命值", "生命回复速度", "穿梭数量", "无敌时间", "元精恢复速度", "白刃技能", "刀狂技能", "雪姬技能" }))
+                text.text = kind;
+            // The difficulty toggles are one ToggleGroup: turning one on turns the others off.
+            foreach (var toggle in ui.nanDuTogoole)
+                toggle.onValueChanged.AddListener(on => { if (on) foreach (var other in ui.nanDuTogoole.Where(t => t != toggle)) other.isOn = false; });
+            // Panels the scene starts with hidden.
+            foreach (var panel in new[] { ui.shopMemu, ui.helpMenu, ui.tipPanel, ui.daokuangjiesuo, ui.xuejijiesuo })
+                panel.SetActive(false);
             Add<GameSetting>("GameSetting");
             Add<MyWeaponGM>("MyWeaponGM");
             Add<myfuwen>("myfuwen");
@@ -55,8 +71,9 @@ public static class Scenes
             camera.AddComponent(filter);
         var game = camera.AddComponent<GameManger>();
         game.isBossScence = boss > 0;
-        // Panels the scene starts with hidden.
-        foreach (var panel in new[] { game.MemuGameover, game.fuHuoBtn, game.playButton, game.jiaoCheng, game.frist_juanzhouMemu, game.frist_wudiMemu, game.frist_xuepingMemu, game.frist_flyMemu })
+        // Panels, and the tutorial's masks and arrows, the scene starts with hidden.
+        foreach (var panel in new[] { game.MemuGameover, game.fuHuoBtn, game.playButton, game.jiaoCheng, game.frist_juanzhouMemu, game.frist_wudiMemu, game.frist_xuepingMemu, game.frist_flyMemu,
+                     game.AttackButMask, game.JumpButMaks, game.arrowsAttack, game.arrowsJump })
             panel.SetActive(false);
         var player = Add<playercontrol>("player");
         player.gameObject.AddComponent<Collider>();

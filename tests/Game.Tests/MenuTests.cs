@@ -1,4 +1,7 @@
 using System;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>Jobs 8–15 and 23: the menu scene's characters, skins, runes, weapons, settings, achievements, soul realm,
@@ -38,15 +41,24 @@ public class MenuTests
     [Fact]
     public void ThirtyFragmentsUnlockASkinThenRerollItsBonuses()
     {
+        var stats = new[] { ("最大生命值", "MaxlifeValue"), ("生命回复速度", "lifeRecoverSpeed"), ("穿梭数量", "crossnumber"), ("无敌时间", "wuditime"),
+            ("元精恢复速度", "skillRecoverSpeed"), ("白刃技能", "bairenskill") };
         var run = HostRun.Run(HostRun.Boot + "Uimanager._OnlevelButtondown\nGameSetting.OnBaiRenChangeNextSkin\nGameSetting.OnUpgradeSkinButtonDown\n" +
-            "show Uimanager.tipPanel.activeSelf\nshow GameSetting.jiesuoSkin[1]\nset GameSetting.suiPianNum 90\nGameSetting.OnUpgradeSkinButtonDown\n" +
+            "show Uimanager.tipPanel.activeSelf\nshow GameSetting.jiesuoSkin[1]\nset GameSetting.suiPianNum 180\nGameSetting.OnUpgradeSkinButtonDown\n" +
             "show GameSetting.jiesuoSkin[1]\nshow GameSetting.CurrentSkin[1]\nshow GameSetting.suiPianNum\nGameSetting.OnUpgradeSkinButtonDown\n" +
-            "GameSetting.OnUpgradeSkinButtonDown\nshow GameSetting.list_baiRen_WuMian1\nGameSetting.SkinEffect\nshow GameSetting.numPlayer1_MaxlifeValue\n" +
+            "GameSetting.OnUpgradeSkinButtonDown\n" + string.Concat(Enumerable.Repeat("GameSetting.OnUpgradeSkinButtonDown\nshow GameSetting.suiPianNum\n", 3)) +
+            "show GameSetting.list_baiRen_WuMian1\nGameSetting.SkinEffect\n" +
+            string.Concat(stats.Select(s => "show GameSetting.init_numPlayer1_" + s.Item2 + "\nshow GameSetting.numPlayer1_" + s.Item2 + "\n")) +
             "UnityEngine.PlayerPrefs.GetString jiesuoSkin\nUnityEngine.PlayerPrefs.GetInt suipiannum\n");
         Assert.Contains("Uimanager.tipPanel.activeSelf = True\nGameSetting.jiesuoSkin[1] = False", run.Out);
-        Assert.Contains("GameSetting.jiesuoSkin[1] = True\nGameSetting.CurrentSkin[1] = True\nGameSetting.suiPianNum = 60", run.Out);
-        Assert.Contains("GameSetting.list_baiRen_WuMian1 = [x1.2, x1.2, x1.2, x1.2]", run.Out);
-        Assert.DoesNotContain("GameSetting.numPlayer1_MaxlifeValue = 20\n", run.Out);
+        Assert.Contains("GameSetting.jiesuoSkin[1] = True\nGameSetting.CurrentSkin[1] = True\nGameSetting.suiPianNum = 150", run.Out);
+        Assert.Contains("GameSetting.suiPianNum = 60\nGameSetting.suiPianNum = 30\nGameSetting.suiPianNum = 0\n", run.Out);
+        Assert.DoesNotContain("Exception", run.Err);
+        // Each bonus line raises its own kind's stat and no other.
+        string lines = Regex.Match(run.Out, @"list_baiRen_WuMian1 = (.*)").Groups[1].Value;
+        float Stat(string name) { return float.Parse(Regex.Match(run.Out, "^GameSetting." + name + " = (\\S+)$", RegexOptions.Multiline).Groups[1].Value, CultureInfo.InvariantCulture); }
+        foreach (var (kind, stat) in stats)
+            Assert.Equal(lines.Contains(kind + "x"), Stat("numPlayer1_" + stat) > Stat("init_numPlayer1_" + stat));
         Assert.Contains("GetString = [true,true,false,true,false,false,true,false,false]\nUnityEngine.PlayerPrefs.GetInt = 0", run.Out);
     }
 
@@ -130,13 +142,17 @@ public class MenuTests
     [Fact]
     public void ShopDescriptionsHelpAndTipPanelsOpenAndClose()
     {
-        var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenShop\nUimanager.OpenNextShop\nshow Uimanager.IapMemu02.activeSelf\nUimanager.CloseShop\n" +
-            "show Uimanager.shopMemu.activeSelf\nlevelButton.mBloodDescribe\nshow levelButton.leveldescribe.activeSelf\nlevelButton.mBloodDescribe\n" +
-            "show levelButton.leveldescribe.activeSelf\nUimanager.HelpPaiHangBang\nshow Uimanager.helpMenu.activeSelf\nUimanager.ClosedHelpMenu\n" +
-            "show Uimanager.helpMenu.activeSelf\nUimanager.Tip short\nshow TipPanel.tipText\nTipPanel.HidePanel 1\nshow Uimanager.tipPanel.activeSelf\n");
+        var run = HostRun.Run(HostRun.Boot + "show Uimanager.shopMemu.activeSelf\nUimanager.OpenShop\nshow Uimanager.shopMemu.activeSelf\n" +
+            "Uimanager.OpenNextShop\nshow Uimanager.IapMemu02.activeSelf\nUimanager.CloseShop\nshow Uimanager.shopMemu.activeSelf\n" +
+            "levelButton.mBloodDescribe\nshow levelButton.leveldescribe.activeSelf\nlevelButton.mBloodDescribe\nshow levelButton.leveldescribe.activeSelf\n" +
+            "Uimanager.HelpPaiHangBang\nshow Uimanager.helpMenu.activeSelf\nUimanager.ClosedHelpMenu\nshow Uimanager.helpMenu.activeSelf\n" +
+            "Uimanager.Tip short\nshow TipPanel.tipText\nTipPanel.HidePanel 1\nshow Uimanager.tipPanel.activeSelf\n" +
+            "press Uimanager.myBtns[2]\nshow Uimanager.myBtns[0].enabled\nshow Uimanager.myBtns[2].enabled\nUimanager.CloseSettingMemu\nshow Uimanager.myBtns[0].enabled\n");
+        Assert.Contains("Uimanager.shopMemu.activeSelf = False\nUimanager.shopMemu.activeSelf = True\n", run.Out);
         Assert.Contains("Uimanager.IapMemu02.activeSelf = True\nUimanager.shopMemu.activeSelf = False", run.Out);
         Assert.Contains("leveldescribe.activeSelf = True\nlevelButton.leveldescribe.activeSelf = False", run.Out);
         Assert.Contains("Uimanager.helpMenu.activeSelf = True\nUimanager.helpMenu.activeSelf = False", run.Out);
         Assert.Contains("TipPanel.tipText = short\nUimanager.tipPanel.activeSelf = False", run.Out);
+        Assert.Contains("Uimanager.myBtns[0].enabled = False\nUimanager.myBtns[2].enabled = True\nUimanager.myBtns[0].enabled = True\n", run.Out);
     }
 }
