@@ -27,9 +27,9 @@ public class RunTests
     [Fact]
     public void DifficultySetsItsNumbersSpendsStaminaAndLoadsTheGame()
     {
-        var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenPlayModleMenu\nset Uimanager.nanDuTogoole[1].isOn true\nUimanager.OnNormalStartButtonDown\nwait 3\n" +
-            "scene\nshow GameSetting.kouXueNum\nshow GameSetting.scoreMultiple\nshow GameSetting.jiaXueNum\nshow GameSetting.tili\n");
-        Assert.Contains("3 game\nGameSetting.kouXueNum = 7\nGameSetting.scoreMultiple = 5\nGameSetting.jiaXueNum = 2.25\nGameSetting.tili = 18\n", run.Out);
+        var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenPlayModleMenu\nset Uimanager.nanDuTogoole[1].isOn true\nset Uimanager.nanDuTogoole[0].isOn true\n" +
+            "Uimanager.OnNormalStartButtonDown\nwait 3\nscene\nshow GameSetting.kouXueNum\nshow GameSetting.scoreMultiple\nshow GameSetting.jiaXueNum\nshow GameSetting.tili\n");
+        Assert.Contains("3 game\nGameSetting.kouXueNum = 3\nGameSetting.scoreMultiple = 1\nGameSetting.jiaXueNum = 1.2\nGameSetting.tili = 18\n", run.Out);
         Assert.DoesNotContain("Exception", run.Err);
     }
 
@@ -38,9 +38,13 @@ public class RunTests
     {
         var run = HostRun.Run(Trial("daokuang") + "scene\nshow GameManger.player_num\nshow playercontrol.cruentlevel\nshow GameSetting.tili\n" +
             Keys("Z", 3) + Die + "GameManger.SkipRevive\nwait 0.5\nshow playercontrol.score\n" +
+            "CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt xueLianDaoKuangScore\n" +
+            // A lower run after a restart keeps the best.
+            "GameManger._OnRestartButtonDown\nwait 3\nkey Z\n" + Die + "GameManger.SkipRevive\nwait 0.5\nshow playercontrol.score\n" +
             "CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt xueLianDaoKuangScore\n");
         Assert.Contains("3 game\nGameManger.player_num = 1\nplayercontrol.cruentlevel = 1\nGameSetting.tili = 18\n", run.Out);
         Assert.Contains("playercontrol.score = 6\nCodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt = 6\n", run.Out);
+        Assert.Contains("playercontrol.score = 2\nCodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt = 6\n", run.Out);
     }
 
     [Fact]
@@ -78,6 +82,9 @@ public class RunTests
             "show GameManger.frist_xuepingMemu.activeSelf\nUnityEngine.Time.get_timeScale\nGameManger.CloseFrist_xuepingMemu\nUnityEngine.PlayerPrefs.GetInt frist_xueping\n" +
             "set floorcreat.enmylist[0].tag wudi\nset floorcreat.enmylist[0].layer 8\nkey Z\nGameManger.CloseFrist_wudiMemu\nshow playercontrol.iswudi\n" +
             "key X\nshow playercontrol.move_num\nshow GameSetting.missNum\n" +
+            // Its 4 s run out, a wrong key (jump on an enemy) is a miss again; bairen's shield is emptied.
+            "wait 4\nset GameManger.num_lifetime 30\nset playercontrol.slider_skilltime_left.value 0\nshow playercontrol.iswudi\n" +
+            "show playercontrol.wudishow.activeSelf\nkey X\nshow playercontrol.move_num\nshow GameSetting.missNum\n" +
             "set floorcreat.enmylist[0].tag juanzhou\nset floorcreat.enmylist[0].layer 8\nkey Z\nGameManger.CloseFrist_juanzhouMemu\nwait 5\n" +
             "show playercontrol.move_num\nshow GameManger.num_cross\n");
         Assert.Contains("GameManger.shoujihunhuonum = 2\n", run.Out);   // tiles 0 and 5, +1 each in the tutorial
@@ -86,8 +93,9 @@ public class RunTests
         Assert.Contains("GameManger.frist_xuepingMemu.activeSelf = True\nUnityEngine.Time.get_timeScale = 0\nUnityEngine.PlayerPrefs.GetInt = 1\n", run.Out);
         // While invincible a wrong key (jump on an enemy) still moves on.
         Assert.Contains("playercontrol.iswudi = True\nplayercontrol.move_num = 9\nGameSetting.missNum = 0\n", run.Out);
+        Assert.Contains("playercontrol.iswudi = False\nplayercontrol.wudishow.activeSelf = False\nplayercontrol.move_num = 9\nGameSetting.missNum = 1\n", run.Out);
         float[] after = Values(run.Out, "playercontrol.move_num");
-        Assert.Equal(9 + 1 + Values(run.Out, "GameManger.num_cross")[0], after[1]);
+        Assert.Equal(9 + 1 + Values(run.Out, "GameManger.num_cross")[0], after[2]);
     }
 
     [Fact]
@@ -104,11 +112,15 @@ public class RunTests
     [Fact]
     public void FlightLandsOnTheNextLevelAndSavesProgress()
     {
-        var run = HostRun.Run(Tutorial + "set floorcreat.num_creatfloor2chushi 12\n" + Keys("Z", 10) + Keys("X", 3) + "show playercontrol.isfly\nwait 4\n" +
+        // A scroll on tile 7: its pass-through of 10 reaches the flight tile (13th) and ends there; after the landing the
+        // next scroll passes all its tiles.
+        const string Scroll = "set floorcreat.enmylist[0].tag juanzhou\nset floorcreat.enmylist[0].layer 8\n";
+        var run = HostRun.Run(Tutorial + "set floorcreat.num_creatfloor2chushi 12\n" + Keys("Z", 6) + Scroll + "key Z\nGameManger.CloseFrist_juanzhouMemu\n" +
+            "wait 2\nshow playercontrol.isfly\nwait 4\n" +
             "show playercontrol.isfly\nshow playercontrol.cruentlevel\nshow GameManger.level_num\nshow GameSetting.jiesuo_num\n" +
-            "show taskManager.mytaskList[18].currentvalue\nUnityEngine.PlayerPrefs.GetInt bestlevel\nkey X\nshow playercontrol.move_num\n");
+            "show taskManager.mytaskList[18].currentvalue\nUnityEngine.PlayerPrefs.GetInt bestlevel\n" + Scroll + "key X\nwait 4\nshow playercontrol.move_num\n");
         Assert.Contains("playercontrol.isfly = True\nplayercontrol.isfly = False\nplayercontrol.cruentlevel = 1\nGameManger.level_num = 1\n" +
-            "GameSetting.jiesuo_num = 1\ntaskManager.mytaskList[18].currentvalue = 1\nUnityEngine.PlayerPrefs.GetInt = 1\nplayercontrol.move_num = 14\n", run.Out);
+            "GameSetting.jiesuo_num = 1\ntaskManager.mytaskList[18].currentvalue = 1\nUnityEngine.PlayerPrefs.GetInt = 1\nplayercontrol.move_num = 24\n", run.Out);
         Assert.DoesNotContain("Exception", run.Err);
     }
 
@@ -119,11 +131,15 @@ public class RunTests
             "UnityEngine.PlayerPrefs.SetInt fristopengame 0\nwait 3\nwait 1\nshow GameManger.timeModeTimer\nset floorcreat.num_creatfloor2chushi 10\n" +
             Keys("Z", 10) + "key X\nshow GameManger.timeModeTimer\nwait 5\nset GameManger.timeModeTimer 0.2\nwait 0.5\nshow GameManger.GameOver\n" +
             "show GameManger.jiSuText.activeSelf\nGameManger.SkipRevive\nwait 0.5\nshow playercontrol.score\n" +
+            "CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt timeModMaxScore\n" +
+            // A lower run after a restart keeps the best.
+            "GameManger._OnRestartButtonDown\nwait 3\nkey Z\n" + Die + "GameManger.SkipRevive\nwait 0.5\nshow playercontrol.score\n" +
             "CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt timeModMaxScore\n");
         Assert.Contains("GameManger.timeModeTimer = 100\n", run.Out);   // the clock waits for the first input
         Assert.InRange(Values(run.Out, "GameManger.timeModeTimer")[1], 119.5f, 120);   // +20 s for the flight
         Assert.Contains("GameManger.GameOver = True\nGameManger.jiSuText.activeSelf = True\n", run.Out);
         Assert.Contains("playercontrol.score = 11\nCodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt = 11\n", run.Out);
+        Assert.Contains("playercontrol.score = 1\nCodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt = 11\n", run.Out);
     }
 
     [Fact]
@@ -139,20 +155,22 @@ public class RunTests
     [Fact]
     public void TutorialGuidesTwentyMovesAndHandednessPicksTheButtons()
     {
-        var run = HostRun.Run(Tutorial + "show GameManger.jiaoCheng.activeSelf\nshow GameManger.AttackButMask.activeSelf\n" + Keys("Z", 10) +
-            "show GameManger.JumpButMaks.activeSelf\n" + Keys("X", 10) + "wait 0.1\nUnityEngine.PlayerPrefs.GetInt fristopengame\n" +
+        var run = HostRun.Run(Tutorial + "show GameManger.jiaoCheng.activeSelf\nshow GameManger.AttackButMask.activeSelf\nshow GameManger.JumpButMaks.activeSelf\n" +
+            Keys("Z", 10) + "wait 0.1\nshow GameManger.AttackButMask.activeSelf\nshow GameManger.JumpButMaks.activeSelf\n" + Keys("X", 10) + "wait 0.1\nUnityEngine.PlayerPrefs.GetInt fristopengame\n" +
             "show GameManger.AttackBtn.activeSelf\nset Uimanager.myhandedness 1\nshow GameManger.AttackBtn.activeSelf\nshow GameManger.AttackBtn2.activeSelf\n");
-        Assert.Contains("GameManger.jiaoCheng.activeSelf = True\nGameManger.AttackButMask.activeSelf = True\n", run.Out);
-        Assert.Contains("GameManger.JumpButMaks.activeSelf = True\n", run.Out);
+        Assert.Contains("GameManger.jiaoCheng.activeSelf = True\nGameManger.AttackButMask.activeSelf = True\nGameManger.JumpButMaks.activeSelf = False\n", run.Out);
+        Assert.Contains("GameManger.AttackButMask.activeSelf = False\nGameManger.JumpButMaks.activeSelf = True\n", run.Out);
         Assert.Contains("UnityEngine.PlayerPrefs.GetInt = 1\nGameManger.AttackBtn.activeSelf = True\nGameManger.AttackBtn.activeSelf = False\nGameManger.AttackBtn2.activeSelf = True\n", run.Out);
     }
 
     [Fact]
-    public void PauseStopsTimeAndPlaySwapsTheButtonsBack()
+    public void PauseStopsTimeAndPlayGoesOn()
     {
         var run = HostRun.Run(Tutorial + "key Z\nGameManger.OnPauseButtonDown\nUnityEngine.Time.get_timeScale\nshow GameManger.playButton.activeSelf\n" +
-            "GameManger.OnPlayButtonDown\nshow GameManger.playButton.activeSelf\nshow GameManger.PauseText.activeSelf\n");
-        Assert.Contains("UnityEngine.Time.get_timeScale = 0\nGameManger.playButton.activeSelf = True\nGameManger.playButton.activeSelf = False\nGameManger.PauseText.activeSelf = True\n", run.Out);
+            "GameManger.OnPlayButtonDown\nshow GameManger.playButton.activeSelf\nshow GameManger.PauseText.activeSelf\nUnityEngine.Time.get_timeScale\n" +
+            "key Z\nshow playercontrol.move_num\n");
+        Assert.Contains("UnityEngine.Time.get_timeScale = 0\nGameManger.playButton.activeSelf = True\nGameManger.playButton.activeSelf = False\nGameManger.PauseText.activeSelf = True\n" +
+            "UnityEngine.Time.get_timeScale = 1\nplayercontrol.move_num = 2\n", run.Out);
     }
 
     [Fact]
@@ -173,10 +191,11 @@ public class RunTests
     public void ReviveByVideoRefillsOneBarOnce()
     {
         var run = HostRun.Run(Tutorial + "key Z\n" + Die + "wait 1\nGameManger._onfuhuoButtonDown\nwait 2\nshow GameManger.GameOver\n" +
-            "show GameManger.num_fuhuo\nshow GameManger.MemuGameover.activeSelf\nkey Z\nwait 0.2\nshow playercontrol.move_num\n" + Die + "wait 0.5\n" +
-            "show GameManger.fuHuoBtn.activeSelf\nshow GameManger.MemuGameover.activeSelf\n");
+            "show GameManger.num_fuhuo\nshow GameManger.MemuGameover.activeSelf\nkey Z\nwait 0.2\nshow playercontrol.move_num\nset playercontrol.score 20\n" + Die + "wait 0.5\n" +
+            "show GameManger.fuHuoBtn.activeSelf\nshow GameManger.MemuGameover.activeSelf\nwait 2\nshow GameManger.coin\nshow loadscence.myuser.userleijiScore\n");
         Assert.Contains("GameManger.GameOver = False\nGameManger.num_fuhuo = 0\nGameManger.MemuGameover.activeSelf = False\nplayercontrol.move_num = 2\n", run.Out);
-        Assert.Contains("GameManger.fuHuoBtn.activeSelf = False\nGameManger.MemuGameover.activeSelf = True\n", run.Out);
+        // The second death settles once, after its pop-up (the revive task): a fifth of the score in coins.
+        Assert.Contains("GameManger.fuHuoBtn.activeSelf = False\nGameManger.MemuGameover.activeSelf = True\nGameManger.coin = 4\nloadscence.myuser.userleijiScore = 20\n", run.Out);
     }
 
     [Fact]
@@ -184,9 +203,9 @@ public class RunTests
     {
         var run = HostRun.Run(Tutorial + Keys("Z", 3) + Die + "GameManger.SkipRevive\nwait 0.5\nGameManger._OnRestartButtonDown\nwait 3\n" +
             "scene\nshow GameSetting.tili\nshow playercontrol.score\nshow playercontrol.move_num\nshow GameManger.GameOver\nshow floorcreat.num_creat\n" +
-            "key Z\nshow playercontrol.move_num\nGameManger._OnmemuButtonDown\nwait 2\nscene\n");
+            "show floorcreat.floorlist[0].transform.position\nkey Z\nshow playercontrol.move_num\nGameManger._OnmemuButtonDown\nwait 2\nscene\n");
         Assert.Contains("3 game\nGameSetting.tili = 16\nplayercontrol.score = 0\nplayercontrol.move_num = 0\nGameManger.GameOver = False\nfloorcreat.num_creat = 10\n" +
-            "playercontrol.move_num = 1\n", run.Out);
+            "floorcreat.floorlist[0].transform.position = (0.00, 0.00, 2.00)\nplayercontrol.move_num = 1\n", run.Out);
         Assert.EndsWith("2 memu 2\n", run.Out);
         Assert.DoesNotContain("Exception", run.Err);
     }
