@@ -24,6 +24,13 @@ public class RunTests
         return HostRun.Boot + "Uimanager.OnXueLianModeOpen\nUimanager.OnXueLianButtonDown " + role + "\nUnityEngine.PlayerPrefs.SetInt fristopengame 0\nwait 3\n";
     }
 
+    /// <summary>A restart, one tap and death: a lower run, then the saved best under that key.</summary>
+    static string LowerRunAfterRestart(string best)
+    {
+        return "GameManger._OnRestartButtonDown\nwait 3\nkey Z\n" + Die + "GameManger.SkipRevive\nwait 0.5\nshow playercontrol.score\n" +
+            "CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt " + best + "\n";
+    }
+
     [Fact]
     public void DifficultySetsItsNumbersSpendsStaminaAndLoadsTheGame()
     {
@@ -38,10 +45,7 @@ public class RunTests
     {
         var run = HostRun.Run(Trial("daokuang") + "scene\nshow GameManger.player_num\nshow playercontrol.cruentlevel\nshow GameSetting.tili\n" +
             Keys("Z", 3) + Die + "GameManger.SkipRevive\nwait 0.5\nshow playercontrol.score\n" +
-            "CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt xueLianDaoKuangScore\n" +
-            // A lower run after a restart keeps the best.
-            "GameManger._OnRestartButtonDown\nwait 3\nkey Z\n" + Die + "GameManger.SkipRevive\nwait 0.5\nshow playercontrol.score\n" +
-            "CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt xueLianDaoKuangScore\n");
+            "CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt xueLianDaoKuangScore\n" + LowerRunAfterRestart("xueLianDaoKuangScore"));
         Assert.Contains("3 game\nGameManger.player_num = 1\nplayercontrol.cruentlevel = 1\nGameSetting.tili = 18\n", run.Out);
         Assert.Contains("playercontrol.score = 6\nCodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt = 6\n", run.Out);
         Assert.Contains("playercontrol.score = 2\nCodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt = 6\n", run.Out);
@@ -131,10 +135,7 @@ public class RunTests
             "UnityEngine.PlayerPrefs.SetInt fristopengame 0\nwait 3\nwait 1\nshow GameManger.timeModeTimer\nset floorcreat.num_creatfloor2chushi 10\n" +
             Keys("Z", 10) + "key X\nshow GameManger.timeModeTimer\nwait 5\nset GameManger.timeModeTimer 0.2\nwait 0.5\nshow GameManger.GameOver\n" +
             "show GameManger.jiSuText.activeSelf\nGameManger.SkipRevive\nwait 0.5\nshow playercontrol.score\n" +
-            "CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt timeModMaxScore\n" +
-            // A lower run after a restart keeps the best.
-            "GameManger._OnRestartButtonDown\nwait 3\nkey Z\n" + Die + "GameManger.SkipRevive\nwait 0.5\nshow playercontrol.score\n" +
-            "CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt timeModMaxScore\n");
+            "CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt timeModMaxScore\n" + LowerRunAfterRestart("timeModMaxScore"));
         Assert.Contains("GameManger.timeModeTimer = 100\n", run.Out);   // the clock waits for the first input
         Assert.InRange(Values(run.Out, "GameManger.timeModeTimer")[1], 119.5f, 120);   // +20 s for the flight
         Assert.Contains("GameManger.GameOver = True\nGameManger.jiSuText.activeSelf = True\n", run.Out);
