@@ -729,6 +729,8 @@ public class GameManger : MonoBehaviour {
     {
         GameOver = false;
         MemuGameover.SetActive(false);
+        fuHuoTimeDaoJiShi.gameObject.SetActive(false);
+        fuHuoBtn.SetActive(false);
         gamememu.SetActive(true);
         RecoverBtn();
         StartCoroutine(playercontrol._instance.PlayerAnimation(playercontrol._instance.gameObject, "die", false));

@@ -192,9 +192,10 @@ public class RunTests
     public void ReviveByVideoRefillsOneBarOnce()
     {
         var run = HostRun.Run(Tutorial + "key Z\n" + Die + "wait 1\nGameManger._onfuhuoButtonDown\nwait 2\nshow GameManger.GameOver\n" +
-            "show GameManger.num_fuhuo\nshow GameManger.MemuGameover.activeSelf\nkey Z\nwait 0.2\nshow playercontrol.move_num\nset playercontrol.score 20\n" + Die + "wait 0.5\n" +
+            "show GameManger.num_fuhuo\nshow GameManger.MemuGameover.activeSelf\nshow GameManger.fuHuoBtn.activeSelf\nshow GameManger.fuHuoTimeDaoJiShi.gameObject.activeSelf\nkey Z\nwait 0.2\nshow playercontrol.move_num\nset playercontrol.score 20\n" + Die + "wait 0.5\n" +
             "show GameManger.fuHuoBtn.activeSelf\nshow GameManger.MemuGameover.activeSelf\nwait 2\nshow GameManger.coin\nshow loadscence.myuser.userleijiScore\n");
-        Assert.Contains("GameManger.GameOver = False\nGameManger.num_fuhuo = 0\nGameManger.MemuGameover.activeSelf = False\nplayercontrol.move_num = 2\n", run.Out);
+        Assert.Contains("GameManger.GameOver = False\nGameManger.num_fuhuo = 0\nGameManger.MemuGameover.activeSelf = False\n" +
+            "GameManger.fuHuoBtn.activeSelf = False\nGameManger.fuHuoTimeDaoJiShi.gameObject.activeSelf = False\nplayercontrol.move_num = 2\n", run.Out);
         // The second death settles once, after its pop-up (the revive task): a fifth of the score in coins.
         Assert.Contains("GameManger.fuHuoBtn.activeSelf = False\nGameManger.MemuGameover.activeSelf = True\nGameManger.coin = 4\nloadscence.myuser.userleijiScore = 20\n", run.Out);
     }
