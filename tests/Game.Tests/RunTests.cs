@@ -124,7 +124,8 @@ public class RunTests
             "show playercontrol.isfly\nshow playercontrol.cruentlevel\nshow GameManger.level_num\nshow GameSetting.jiesuo_num\n" +
             "show taskManager.mytaskList[18].currentvalue\nUnityEngine.PlayerPrefs.GetInt bestlevel\n" + Scroll + "key X\nwait 4\nshow playercontrol.move_num\n");
         Assert.Contains("playercontrol.isfly = True\nplayercontrol.isfly = False\nplayercontrol.cruentlevel = 1\nGameManger.level_num = 1\n" +
-            "GameSetting.jiesuo_num = 1\ntaskManager.mytaskList[18].currentvalue = 1\nUnityEngine.PlayerPrefs.GetInt = 1\nplayercontrol.move_num = 24\n", run.Out);
+            "GameSetting.jiesuo_num = 1\ntaskManager.mytaskList[18].currentvalue = 1\nUnityEngine.PlayerPrefs.GetInt = 1\n", run.Out);
+        Assert.True(Values(run.Out, "playercontrol.move_num")[0] >= 24);   // a scroll rolled on one of the 10 tiles adds its own
         Assert.DoesNotContain("Exception", run.Err);
     }
 
