@@ -33,12 +33,16 @@ public class MyBackTime : MonoBehaviour
         {
             DontDestroyOnLoad(this);
         }
+        else
+        {
+            Destroy(gameObject);
+        }
         instance = true;
     }
 
     void Update()
     {
-        stayTime += Time.fixedDeltaTime;
+        stayTime += Time.deltaTime;
         if (stayTime >= 120)
         {
             BaiDuSDKHandle.ShowInterAd();
@@ -67,7 +71,7 @@ public class MyBackTime : MonoBehaviour
             preFocusTime = Time.realtimeSinceStartup;
         }
 
-        if (FocusContinueTime > 90)
+        if (hasFocus && FocusContinueTime > 90)
         {
             BaiDuSDKHandle.ShowInterAd();
         }
@@ -84,7 +88,7 @@ public class MyBackTime : MonoBehaviour
             pauseContinueTime = Time.realtimeSinceStartup - prePauseTime;
         }
 
-        if (FocusContinueTime > 90)
+        if (!pauseStatus && PauseContinueTime > 90)
         {
             BaiDuSDKHandle.ShowInterAd();
         }

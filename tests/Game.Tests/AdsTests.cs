@@ -17,12 +17,15 @@ public class AdsTests
     public void InterstitialOnEveryFourthPanelAndAfterIdle()
     {
         var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenSettingMemu\nUimanager.OpenAchievementMemu\nUimanager.OpenSettingMemu\n" + Mark +
-            "Uimanager.OnfuwenButtondown\n" + Mark + "wait 99\n" + Mark + "wait 1.5\n" + Mark);
+            "Uimanager.OnfuwenButtondown\n" + Mark + "wait 118\n" + Mark + "wait 2.5\n" + Mark +
+            "UnityEngine.SceneManagement.SceneManager.LoadScene 1\nwait 0.1\nset MyBackTime.stayTime 0\nwait 1\nshow MyBackTime.stayTime\n");
         string[] parts = Parts(run.Out);
         Assert.Equal(0, Count(parts[0], Interstitial));
         Assert.Equal(1, Count(parts[1], Interstitial));
         Assert.Equal(0, Count(parts[2], Interstitial));
         Assert.Equal(1, Count(parts[3], Interstitial));
+        // The loading scene loaded again keeps one idle timer.
+        Assert.Matches(@"MyBackTime.stayTime = 1\.0", run.Out);
     }
 
     [Fact]
@@ -30,10 +33,17 @@ public class AdsTests
     {
         var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenSettingMemu\nMyBackTime.OnApplicationFocus False\nwait 60\n" + Mark +
             "MyBackTime.OnApplicationFocus True\n" + Mark + "Uimanager.OpenSettingMemu\nMyBackTime.OnApplicationFocus False\nwait 91\n" + Mark +
-            "MyBackTime.OnApplicationFocus True\n" + Mark);
+            "MyBackTime.OnApplicationFocus True\n" + Mark + "MyBackTime.OnApplicationFocus False\n" + Mark + "MyBackTime.OnApplicationFocus True\n" + Mark +
+            "set MyBackTime.stayTime 0\nMyBackTime.OnApplicationPause True\nwait 91\nMyBackTime.OnApplicationPause False\n" + Mark +
+            "MyBackTime.OnApplicationPause True\nMyBackTime.OnApplicationPause False\n" + Mark);
         string[] parts = Parts(run.Out);
         Assert.Equal(0, Count(parts[1], Interstitial));
         Assert.Equal(1, Count(parts[3], Interstitial));
+        // After a long stay away, losing focus or a short stay away shows none.
+        Assert.Equal(0, Count(parts[4], Interstitial));
+        Assert.Equal(0, Count(parts[5], Interstitial));
+        Assert.Equal(1, Count(parts[6], Interstitial));
+        Assert.Equal(0, Count(parts[7], Interstitial));
     }
 
     [Fact]
