@@ -1378,41 +1378,41 @@ public class Uimanager : MonoBehaviour
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore;
         }
-        if (loadscence.myuser.userleijiScore > 5000)
+        if (loadscence.myuser.userleijiScore >= 5000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 5000;
         }
-        if (loadscence.myuser.userleijiScore > 15000)
+        if (loadscence.myuser.userleijiScore >= 20000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 20000;
         }
-        if (loadscence.myuser.userleijiScore > 30000)
+        if (loadscence.myuser.userleijiScore >= 50000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 50000;
         }
-        if (loadscence.myuser.userleijiScore > 50000)
+        if (loadscence.myuser.userleijiScore >= 100000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 100000;
         }
-        if (loadscence.myuser.userleijiScore > 100000)
+        if (loadscence.myuser.userleijiScore >= 200000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 200000;
         }
 
-        if (loadscence.myuser.userleijiScore > 200000)
+        if (loadscence.myuser.userleijiScore >= 400000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 400000;
         }
-        if (loadscence.myuser.userleijiScore > 400000)
+        if (loadscence.myuser.userleijiScore >= 800000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 800000;
         }
-        if (loadscence.myuser.userleijiScore > 1200000)
+        if (loadscence.myuser.userleijiScore >= 2000000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 2000000;
         }
 
-        if (loadscence.myuser.userleijiScore > 2000000)
+        if (loadscence.myuser.userleijiScore >= 4000000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 4000000;
         }
@@ -1424,7 +1424,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 15000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 5000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 5000, 2f);
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 5000;
             hunjinglevel = 1;
             hunjingleveltext.text = 2 + string.Empty;
@@ -1437,7 +1437,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 30000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 20000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 20000, 2f);
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 20000;
 
             hunjingleveltext.text = 3 + string.Empty;
@@ -1451,7 +1451,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 50000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 50000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 50000, 2f);
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 50000;
 
             hunjingleveltext.text = 4 + string.Empty;
@@ -1464,7 +1464,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 100000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 100000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 100000, 2f);
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 100000;
 
             hunjingleveltext.text = 5 + string.Empty;
@@ -1477,7 +1477,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 200000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 200000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 200000, 2f);
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 200000;
 
             hunjingleveltext.text = 6 + string.Empty;
@@ -1490,7 +1490,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 400000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 400000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 400000, 2f);
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 400000;
 
             hunjingleveltext.text = 7 + string.Empty;
@@ -1503,7 +1503,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 1200000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 800000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 800000, 2f);
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 800000;
 
             hunjingleveltext.text = 8 + string.Empty;
@@ -1516,7 +1516,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 2000000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 2000000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 2000000, 2f);
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 2000000;
 
             hunjingleveltext.text = 9 + string.Empty;
@@ -1529,7 +1529,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 4000000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 4000000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, loadscence.myuser.userleijiScore - 4000000, 2f);
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 4000000;
 
             hunjingleveltext.text = 10 + string.Empty;
@@ -1801,7 +1801,7 @@ public class Uimanager : MonoBehaviour
         if (www.error != null)
         {
             showTiptext.text = (www.error);
-            yield return null;
+            yield break;
         }
 
         JsonData dats = LitJson.JsonMapper.ToObject(www.text);
@@ -1856,7 +1856,7 @@ public class Uimanager : MonoBehaviour
                     }
                 }
             }
-            for (int i = 0; i < paihangmemuXueLian.transform.childCount; i++)
+            for (int i = 0; i < paihangList.Count; i++)
             {
                 paihangmemuXueLian.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = (i + 1) + string.Empty;
                 paihangmemuXueLian.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = paihangList[i].userName;
@@ -1891,7 +1891,7 @@ public class Uimanager : MonoBehaviour
         if (www.error != null)
         {
             showTiptext.text = (www.error);
-            yield return null;
+            yield break;
         }
 
         JsonData dats = LitJson.JsonMapper.ToObject(www.text);
@@ -1947,7 +1947,7 @@ public class Uimanager : MonoBehaviour
                     }
                 }
             }
-            for (int i = 0; i < paihangmemu.transform.childCount; i++)
+            for (int i = 0; i < paihangList.Count; i++)
             {
                 paihangmemu.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = (i + 1) + string.Empty;
                 paihangmemu.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = paihangList[i].userName;
@@ -1982,7 +1982,7 @@ public class Uimanager : MonoBehaviour
         if (www.error != null)
         {
             showTiptext.text = (www.error);
-            yield return null;
+            yield break;
         }
 
         JsonData dats = LitJson.JsonMapper.ToObject(www.text);
@@ -2038,7 +2038,7 @@ public class Uimanager : MonoBehaviour
                     }
                 }
             }
-            for (int i = 0; i < paihangmemu.transform.childCount; i++)
+            for (int i = 0; i < paihangList.Count; i++)
             {
                 paihangmemu.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = (i + 1) + string.Empty;
                 paihangmemu.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = paihangList[i].userName;
@@ -2179,9 +2179,12 @@ public class Uimanager : MonoBehaviour
             Debug.Log(GameSetting.bossModeIndex + "GameSetting.bossModeIndex");
             if (GameSetting.hunhuonum >= 3000)
             {
-                GameSetting.hunhuonum -= 3000;
-                loadscence.myuser.userhunhuonum = GameSetting.hunhuonum;
-                loadscence.mSaveUser(true);
+                if (GameSetting.tili >= 2 || GameSetting.iswuxiantili)
+                {
+                    GameSetting.hunhuonum -= 3000;
+                    loadscence.myuser.userhunhuonum = GameSetting.hunhuonum;
+                    loadscence.mSaveUser(true);
+                }
                 bossTip.GetComponent<TipPanel>().HidePanel(0);
                 if (GameSetting.bossModeIndex == 0)
                 {

@@ -25,6 +25,10 @@ public class BossTests
         Assert.Contains("2 memu 2\nGameSetting.hunhuonum = 2999", run.Out);
         Assert.Contains("loadscence.myuser.userhunhuonum = 500", run.Out);
         Assert.Contains("4 boss 1", run.Out);
+        // Too little stamina opens the shortage menu and keeps the soul-fire.
+        var tired = HostRun.Run(HostRun.Boot + "GameSetting.BossShouLieComplte\nset GameSetting.hunhuonum 3500\nset GameSetting.tili 1\n" +
+            "Uimanager.OnBossModeButtonDown\nUimanager.OnBossHunHuoButtonDown\nwait 3\nscene\nshow GameSetting.hunhuonum\nshow Uimanager.TiLiBZMenu.transform.localScale\n");
+        Assert.Contains("2 memu 2\nGameSetting.hunhuonum = 3500\nUimanager.TiLiBZMenu.transform.localScale = (1.00, 1.00, 1.00)", tired.Out);
     }
 
     [Fact]

@@ -60,6 +60,7 @@ public class ServerTests : IDisposable
     {
         Upload("Bob", "900", "-1");
         Upload("Bob", "70", "1");
+        Upload("Bob", "90", "4");
         var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenRank\nshow Uimanager.CreatUserMenu.activeSelf\n" +
             "set GameSetting.maxscore 500\nset Uimanager.input_username Alice\nUimanager.OnCreatUser\nwait 0.1\n" +
             "show Uimanager.CreatUserMenu.activeSelf\nshow Uimanager.mypaihangnum\nshow " + Cell("paihangmemu", 0, 1) + ".color\n" +
@@ -67,15 +68,18 @@ public class ServerTests : IDisposable
             "UnityEngine.PlayerPrefs.SetString timeModMaxScorec 雪姬\nset GameSetting.timeModMaxScore 80\n" +
             "Uimanager.On100sButtonDown\nwait 0.1\nshow Uimanager.paihanglist.Count\nshow Uimanager.mypaihangnum\nshow " + Cell("paihangmemu", 0, 3) + "\n" +
             "set GameSetting.xueLianXueJiScore 33\nUimanager.JudgeUserAndOpenRankXueLian 雪峰\nwait 0.1\n" +
-            "show Uimanager.rankTitleXueLian_Text\nshow Uimanager.mypaihangnumXueLian\n", env: env);
+            "show Uimanager.rankTitleXueLian_Text\nshow Uimanager.mypaihangnumXueLian\n" +
+            "Uimanager.JudgeUserAndOpenRankXueLian 雨夜\nwait 0.1\nshow Uimanager.rankTitleXueLian_Text\nshow Uimanager.mypaihangnumXueLian\n", env: env);
         Assert.Contains("Uimanager.CreatUserMenu.activeSelf = True", run.Out);
         Assert.Contains("Uimanager.CreatUserMenu.activeSelf = False\nUimanager.mypaihangnum = 2", run.Out);
         Assert.Contains("RGBA(1.000, 0.000, 0.000, 1.000)", run.Out);
         Assert.Contains("[1].gameObject.components[1] = Alice", run.Out);
         Assert.Contains("Uimanager.paihanglist.Count = 2\nUimanager.mypaihangnum = 1", run.Out);
         Assert.Contains("[3].gameObject.components[1] = 雪姬", run.Out);
-        Assert.Contains("Uimanager.rankTitleXueLian_Text = 雪峰排行\nUimanager.mypaihangnumXueLian = 1", run.Out);
-        Assert.Equal(new[] { "-1", "1", "4" }, Posted("user_c/getRankList").Skip(2).Select(f => f["type"]));
+        Assert.Contains("Uimanager.rankTitleXueLian_Text = 雪峰排行\nUimanager.mypaihangnumXueLian = 2", run.Out);
+        // A board with fewer rows than the last one shows its own.
+        Assert.Contains("Uimanager.rankTitleXueLian_Text = 雨夜排行\nUimanager.mypaihangnumXueLian = 1", run.Out);
+        Assert.Equal(new[] { "-1", "1", "4", "3" }, Posted("user_c/getRankList").Skip(3).Select(f => f["type"]));
     }
 
     [Fact]
@@ -99,7 +103,7 @@ public class ServerTests : IDisposable
         var none = new Dictionary<string, string> { ["GAME_SERVER"] = "http://127.0.0.1:1" };
         var run = HostRun.Run(HostRun.Boot + "Uimanager.OpenRank\nset Uimanager.input_username Alice\nUimanager.OnCreatUser\nwait 0.1\n" +
             "show Uimanager.showTiptext\nshow Uimanager.CreatUserMenu.activeSelf\n", data, none);
-        Assert.Contains("Uimanager.showTiptext = 出现未知错误\nUimanager.CreatUserMenu.activeSelf = True", run.Out);
+        Assert.Contains("Uimanager.showTiptext = Connection refused (127.0.0.1:1)\nUimanager.CreatUserMenu.activeSelf = True", run.Out);
         var again = HostRun.Run(HostRun.Boot + "show Uimanager.userName\n", data, none);
         Assert.Contains("Uimanager.userName = \n", again.Out);
     }
