@@ -601,15 +601,15 @@ public class GameSetting : MonoBehaviour
                     {
                         if (rand == 0)
                         {
-                            rand = UnityEngine.Random.Range(1, 2);
+                            rd = UnityEngine.Random.Range(1, 2);
                         }
                         else if (rand == 1)
                         {
-                            rand = 2;
+                            rd = 2;
                         }
                         else if (rand == 2)
                         {
-                            rand = 1;
+                            rd = 1;
                         }
                     }
                     Uimanager._instance.shandian[rd].Play();
@@ -1204,17 +1204,17 @@ public class GameSetting : MonoBehaviour
         System.TimeSpan cha = System.DateTime.Now - new System.DateTime(1970, 1, 1, 0, 0, 0, 0);
         long t = Convert.ToInt64(cha.TotalSeconds);
         // A value of 0 means no carried-over interval. In that case a full 120-second wait starts
-        // and the due time is saved, and Start reads it back after a restart.
+        // and its start is saved, and Start reads it back after a restart.
         if (lastRecoverTiliTime == 0)
         {
             isRecoverTiliTime = t + 2 * 60;
-            PlayerPrefs.SetFloat("lastRecoverTiliTime", isRecoverTiliTime);
+            PlayerPrefs.SetFloat("lastRecoverTiliTime", t);
         }
         else
         {
             // This consumes the interval carried over from Start once and then clears it, so later
             // points use the full 120 seconds. Example: 300 carried over gives now + 60.
-            isRecoverTiliTime = t + lastRecoverTiliTime % 120;
+            isRecoverTiliTime = t + 120 - lastRecoverTiliTime % 120;
             lastRecoverTiliTime = 0;
         }
     }
@@ -1697,26 +1697,8 @@ public class GameSetting : MonoBehaviour
             }
             else if (Uimanager._instance.baoliu1Toggle.isOn == false && Uimanager._instance.baoliu2Toggle.isOn == true)//保留第二个数值
             {
-                // Keeping slot 2 means slot 1 is rerolled. A roll equal to its current text is
+                // Keeping the second value means slot 0 is rerolled. A roll equal to its current text is
                 // replaced once with a fresh random value, which may again be identical.
-                if (Uimanager._instance.skinValue.transform.GetChild(1).GetComponent<Text>().text == currentstr)
-                {
-                    currentstr = RandHuanHua();
-                    Uimanager._instance.skinValue.transform.GetChild(1).GetComponent<Text>().text = currentstr;
-                    skinStr[1] = currentstr;
-                }
-                else
-                {
-                    Uimanager._instance.skinValue.transform.GetChild(1).GetComponent<Text>().text = currentstr;
-                    skinStr[1] = currentstr;
-                    return;
-                }
-
-
-
-            }
-            else if (Uimanager._instance.baoliu2Toggle.isOn == false && Uimanager._instance.baoliu1Toggle.isOn == true)//保留第一个数值
-            {
                 if (Uimanager._instance.skinValue.transform.GetChild(0).GetComponent<Text>().text == currentstr)
                 {
                     currentstr = RandHuanHua();
@@ -1727,6 +1709,24 @@ public class GameSetting : MonoBehaviour
                 {
                     Uimanager._instance.skinValue.transform.GetChild(0).GetComponent<Text>().text = currentstr;
                     skinStr[0] = currentstr;
+                    return;
+                }
+
+
+
+            }
+            else if (Uimanager._instance.baoliu2Toggle.isOn == false && Uimanager._instance.baoliu1Toggle.isOn == true)//保留第一个数值
+            {
+                if (Uimanager._instance.skinValue.transform.GetChild(1).GetComponent<Text>().text == currentstr)
+                {
+                    currentstr = RandHuanHua();
+                    Uimanager._instance.skinValue.transform.GetChild(1).GetComponent<Text>().text = currentstr;
+                    skinStr[1] = currentstr;
+                }
+                else
+                {
+                    Uimanager._instance.skinValue.transform.GetChild(1).GetComponent<Text>().text = currentstr;
+                    skinStr[1] = currentstr;
                     return;
                 }
 

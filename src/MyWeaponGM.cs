@@ -68,9 +68,9 @@ public class MyWeaponGM : MonoBehaviour
             string weaponJson = ObscuredPrefs.GetString("testaaweapon");
             GameSetting.weapon = JsonMapper.ToObject<List<MyWeapon>>(weaponJson);
 
-            // Saved entries are matched to editor entries by index, so the saved list must hold at
-            // least myweaponStruct.Length items.
-            for (int i = 0; i < myweaponStruct.Length; i++)
+            // Saved entries are matched to editor entries by index; editor entries past the end of
+            // the saved list keep their editor content.
+            for (int i = 0; i < myweaponStruct.Length && i < GameSetting.weapon.Count; i++)
             {
                     myweaponStruct[i].weaponConten = GameSetting.weapon[i].Content;
 

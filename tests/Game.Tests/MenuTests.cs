@@ -38,6 +38,8 @@ public class MenuTests
         Assert.Contains("GameSetting.xuejiistrue = True\ntaskManager.numhonor = 60", second);
     }
 
+    static string Line(int slot) { return "Uimanager.skinValue.transform.children[" + slot + "].gameObject.components[1]"; }
+
     [Fact]
     public void ThirtyFragmentsUnlockASkinThenRerollItsBonuses()
     {
@@ -49,7 +51,9 @@ public class MenuTests
             "GameSetting.OnUpgradeSkinButtonDown\n" + string.Concat(Enumerable.Repeat("GameSetting.OnUpgradeSkinButtonDown\nshow GameSetting.suiPianNum\n", 3)) +
             "show GameSetting.list_baiRen_WuMian1\nGameSetting.SkinEffect\n" +
             string.Concat(stats.Select(s => "show GameSetting.init_numPlayer1_" + s.Item2 + "\nshow GameSetting.numPlayer1_" + s.Item2 + "\n")) +
-            "UnityEngine.PlayerPrefs.GetString jiesuoSkin\nUnityEngine.PlayerPrefs.GetInt suipiannum\n");
+            "UnityEngine.PlayerPrefs.GetString jiesuoSkin\nUnityEngine.PlayerPrefs.GetInt suipiannum\n" +
+            "set GameSetting.suiPianNum 30\nset Uimanager.baoliu2Toggle True\nset " + Line(1) + " 穿梭数量x3\nGameSetting.OnUpgradeSkinButtonDown\n" +
+            "show " + Line(0) + "\nshow " + Line(1) + "\n");
         Assert.Contains("Uimanager.tipPanel.activeSelf = True\nGameSetting.jiesuoSkin[1] = False", run.Out);
         Assert.Contains("GameSetting.jiesuoSkin[1] = True\nGameSetting.CurrentSkin[1] = True\nGameSetting.suiPianNum = 150", run.Out);
         Assert.Contains("GameSetting.suiPianNum = 60\nGameSetting.suiPianNum = 30\nGameSetting.suiPianNum = 0\n", run.Out);
@@ -60,6 +64,8 @@ public class MenuTests
         foreach (var (kind, stat) in stats)
             Assert.Equal(lines.Contains(kind + "x"), Stat("numPlayer1_" + stat) > Stat("init_numPlayer1_" + stat));
         Assert.Contains("GetString = [true,true,false,true,false,false,true,false,false]\nUnityEngine.PlayerPrefs.GetInt = 0", run.Out);
+        // Keeping the second bonus rerolls the first.
+        Assert.Matches(@"components\[1\] = \S+x1\.2\n.*components\[1\] = 穿梭数量x3\n", run.Out);
     }
 
     [Fact]
@@ -77,10 +83,14 @@ public class MenuTests
     [Fact]
     public void WeaponsAreSavedOnTheFirstStartAndLoadedOnTheNext()
     {
-        string first = Two("CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString testaaweapon\nGameSetting.SetWeapon 0 0 atk+5\n",
-            "show MyWeaponGM.myweaponStruct[0].weaponConten\n", out string second);
+        string data = HostRun.NewDataDir();
+        string first = HostRun.Run(HostRun.Boot + "CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString testaaweapon\nGameSetting.SetWeapon 0 0 atk+5\n", data).Out;
+        // A save that holds fewer weapons than the editor list still loads.
+        var second = HostRun.Run(HostRun.Boot + "show MyWeaponGM.myweaponStruct[0].weaponConten\n" +
+            "CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString testaaweapon [{\"Content\":[\"x\"]}]\nMyWeaponGM.InitWeapon\n", data);
         Assert.Contains("ObscuredPrefs.GetString = [{\"Content\":[]", first);
-        Assert.Contains("MyWeaponGM.myweaponStruct[0].weaponConten = [atk+5]", second);
+        Assert.Contains("MyWeaponGM.myweaponStruct[0].weaponConten = [atk+5]", second.Out);
+        Assert.DoesNotContain("Exception", second.Err);
     }
 
     [Fact]
