@@ -98,7 +98,7 @@ public class SDKManager
     /// <param name="data"></param>
     public static void GetLeaderBoardData(LeaderBoardType board)
     {
-        Social.LoadScores(board.ToString(), GetLeaderBoardDataResult);
+        Social.LoadScores(GetLeaderBoardId(board), GetLeaderBoardDataResult);
 
     }
 

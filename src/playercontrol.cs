@@ -2567,17 +2567,15 @@ public class playercontrol : MonoBehaviour
     {
         if (myplayer[0].activeSelf)
         {
-            // These totals grow by fixedDeltaTime once per Update call, so they follow frame count
-            // rather than measured time.
-            GameSetting.currentBairenTime += Time.fixedDeltaTime;
+            GameSetting.currentBairenTime += Time.deltaTime;
         }
         if (myplayer[1].activeSelf)
         {
-            GameSetting.currentDaokuangTime += Time.fixedDeltaTime;
+            GameSetting.currentDaokuangTime += Time.deltaTime;
         }
         if (myplayer[2].activeSelf)
         {
-            GameSetting.currentXuejiTime += Time.fixedDeltaTime;
+            GameSetting.currentXuejiTime += Time.deltaTime;
         }
     }
 

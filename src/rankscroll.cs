@@ -28,6 +28,7 @@ public class rankscroll : MonoBehaviour
         Debug.Log("sclopos= "+scroRect.transform.localPosition.y);
 
         scroRect_MaxHight = scroRect.transform.position.y + 4.5f;
+        scroRect_MinHight = scroRect.transform.position.y - 4.5f;
         Debug.Log(scroRect_MaxHight + " scroRect.transform.position.y");
 
         StartCoroutine(IEShowInit());
@@ -51,7 +52,7 @@ public class rankscroll : MonoBehaviour
     {
         Vector3 pos = obj.position;
         GameObject go = obj.gameObject;
-        if (pos.y >= -scroRect_MaxHight && pos.y <= scroRect_MaxHight)
+        if (pos.y >= scroRect_MinHight && pos.y <= scroRect_MaxHight)
         {
             ShowItem(go);
         }
