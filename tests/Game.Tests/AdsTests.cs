@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Jobs 3, 5, 15 (the rewarded +10 stamina) and 16: interstitials, share and rate, videos that reward.</summary>
+/// <summary>Interstitials, share and rate, and the videos that reward (+10 stamina, the free gift).</summary>
 public class AdsTests
 {
     const string Mark = "scene\n";

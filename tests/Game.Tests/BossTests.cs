@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Jobs 19 and 35: the boss hunt menu and the boss fight.</summary>
+/// <summary>The boss hunt menu and the boss fight.</summary>
 public class BossTests
 {
 

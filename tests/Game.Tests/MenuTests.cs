@@ -4,8 +4,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Jobs 8–15 and 23: the menu scene's characters, skins, runes, weapons, settings, achievements, soul realm,
-/// stamina and panels.</summary>
+/// <summary>The menu scene's characters, skins, runes, weapons, settings, achievements, soul realm, stamina and
+/// panels.</summary>
 public class MenuTests
 {
 

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Jobs 17, 18 and 24–34: a run from the menu's start through play, death and settlement to the restart.</summary>
+/// <summary>A run from the menu's start through play, death and settlement to the restart.</summary>
 public class RunTests
 {
     // The 教程 toggle: its first ten tiles hold enemies (attack) and the next ten are empty (jump).

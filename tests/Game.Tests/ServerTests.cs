@@ -6,7 +6,7 @@ using System.Net.Http;
 using System.Net.Sockets;
 using Xunit;
 
-/// <summary>Jobs 7, 20, 21 and 22: usage statistics, leaderboards, pending orders, App Store receipts, against the server stand-in.</summary>
+/// <summary>Usage statistics, leaderboards, pending orders and App Store receipts, against the server stand-in.</summary>
 public class ServerTests : IDisposable
 {
     const string RankUrl = "/index.php/ajaxgateway/index/user_c/getRankList";

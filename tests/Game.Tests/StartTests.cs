@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Jobs 1, 2, 4, 6 and 36: boot, save and restore, redeem code by link, the platform wrappers, speed hack.</summary>
+/// <summary>Boot, save and restore, redeem code by link, the platform wrappers, speed hack.</summary>
 public class StartTests
 {
 
