@@ -506,24 +506,24 @@ public class GameManger : MonoBehaviour {
                     MemuGameover.SetActive(true);
                     fuHuoBtn.SetActive(false);
                     Debug.Log(playercontrol._instance.cruentlevel + "关卡数");
-                    int a = playercontrol._instance.cruentlevel;
+                    int reachedLevel = playercontrol._instance.cruentlevel;
                  // Saves the reached level per difficulty so the next run of that difficulty
                  // starts there. Start reads these same keys.
                  if (GameSetting.isXiaRen)
                     {
-                        PlayerPrefs.SetInt("xiarenchooeslevel_num", a);
+                        PlayerPrefs.SetInt("xiarenchooeslevel_num", reachedLevel);
                     }
                     else if (GameSetting.isZhongRen)
                     {
-                        PlayerPrefs.SetInt("zhongrenchooeslevel_num", a);
+                        PlayerPrefs.SetInt("zhongrenchooeslevel_num", reachedLevel);
                     }
                     else if (GameSetting.isShangRen)
                     {
-                        PlayerPrefs.SetInt("shangrenchooeslevel_num", a);
+                        PlayerPrefs.SetInt("shangrenchooeslevel_num", reachedLevel);
                     }
 
 
-                    lastlevel = a;
+                    lastlevel = reachedLevel;
                     GameSetting.currentdienum += 1;
                  
                     if(playercontrol._instance.cruentlevel==1)

@@ -1558,11 +1558,11 @@ public class GameSetting : MonoBehaviour
         string str = string.Empty;
         // Range has an exclusive upper bound, so the extra value equal to Length selects the
         // role's skill bonus instead of a normal stat. Each stat and the skill are equally likely.
-        int num = UnityEngine.Random.Range(0, Uimanager._instance.text_SkinNrmal.Length + 1);
+        int statIndex = UnityEngine.Random.Range(0, Uimanager._instance.text_SkinNrmal.Length + 1);
         // Every new bonus starts at multiplier 1.2. The text format is "name x value", and later
         // parsing splits on 'x'.
         float count = 1.2f;
-        if (num == Uimanager._instance.text_SkinNrmal.Length)
+        if (statIndex == Uimanager._instance.text_SkinNrmal.Length)
         {
             if (bairenistrue)
             {
@@ -1580,7 +1580,7 @@ public class GameSetting : MonoBehaviour
         }
         else
         {
-            str = Uimanager._instance.text_SkinNrmal[num].text;
+            str = Uimanager._instance.text_SkinNrmal[statIndex].text;
         }
         string currentstr = str + "x" + count;
 
@@ -1663,34 +1663,34 @@ public class GameSetting : MonoBehaviour
             {
                 // The multiplier is read back from the displayed text, so the panel must show the
                 // same list that is being updated.
-                string[] num = Uimanager._instance.skinValue.transform.GetChild(rand).GetComponent<Text>().text.Split('x');
+                string[] nameValue = Uimanager._instance.skinValue.transform.GetChild(rand).GetComponent<Text>().text.Split('x');
                 float count = 0.2f;
-                Debug.Log(num[1]);
+                Debug.Log(nameValue[1]);
                 // Growth slows as the multiplier rises: +0.1 below 2, +0.05 from 2, +0.02 from
                 // 2.5, +0.005 from 3, +0.001 from 3.5. Example: 1.2 becomes 1.3, and 2.6 becomes
                 // 2.62 because the later branch overwrites the +0.05.
-                if (float.Parse(num[1]) < 2)
+                if (float.Parse(nameValue[1]) < 2)
                 {
-                    count = float.Parse(num[1]) + 0.1f;
+                    count = float.Parse(nameValue[1]) + 0.1f;
                 }
-                if (float.Parse(num[1]) >= 2 && float.Parse(num[1]) < 3)
+                if (float.Parse(nameValue[1]) >= 2 && float.Parse(nameValue[1]) < 3)
                 {
-                    count = float.Parse(num[1]) + 0.05f;
+                    count = float.Parse(nameValue[1]) + 0.05f;
                 }
-                if (float.Parse(num[1]) >= 2.5 && float.Parse(num[1]) < 3)
+                if (float.Parse(nameValue[1]) >= 2.5 && float.Parse(nameValue[1]) < 3)
                 {
-                    count = float.Parse(num[1]) + 0.02f;
+                    count = float.Parse(nameValue[1]) + 0.02f;
                 }
-                else if (float.Parse(num[1]) >= 3 && float.Parse(num[1]) < 3.5f)
+                else if (float.Parse(nameValue[1]) >= 3 && float.Parse(nameValue[1]) < 3.5f)
                 {
-                    count = float.Parse(num[1]) + 0.005f;
+                    count = float.Parse(nameValue[1]) + 0.005f;
                 }
-                else if (float.Parse(num[1]) >= 3.5f)
+                else if (float.Parse(nameValue[1]) >= 3.5f)
                 {
-                    count = float.Parse(num[1]) + 0.001f;
+                    count = float.Parse(nameValue[1]) + 0.001f;
                 }
 
-                skinStr[rand] = num[0] + "x" + count;
+                skinStr[rand] = nameValue[0] + "x" + count;
                 Uimanager._instance.skinValue.transform.GetChild(rand).GetComponent<Text>().text = skinStr[rand];
 
                 return;
@@ -1834,12 +1834,12 @@ public class GameSetting : MonoBehaviour
             for (int i = 0; i < playerSkin.Length; i++)
             {
 
-                string[] num = playerSkin[i].Split('x');
-                if (num.Length > 1)
+                string[] nameValue = playerSkin[i].Split('x');
+                if (nameValue.Length > 1)
                 {
-                    string counts = num[1];
+                    string counts = nameValue[1];
                     //数值1
-                    if (num[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值1].text)
+                    if (nameValue[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值1].text)
                     {
                         if (player == (int)Role.bairen) { numPlayer1_MaxlifeValue = numPlayer1_MaxlifeValue * float.Parse(counts); }
                         if (player == (int)Role.daokuang) { numPlayer2_MaxlifeValue = numPlayer2_MaxlifeValue * float.Parse(counts); }
@@ -1847,46 +1847,46 @@ public class GameSetting : MonoBehaviour
                     }
 
                     //数值2
-                    else if (num[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值2].text)
+                    else if (nameValue[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值2].text)
                     {
                         if (player == (int)Role.bairen) { numPlayer1_lifeRecoverSpeed = numPlayer1_lifeRecoverSpeed * float.Parse(counts); }
                         if (player == (int)Role.daokuang) { numPlayer2_lifeRecoverSpeed = numPlayer2_lifeRecoverSpeed * float.Parse(counts); }
                         if (player == (int)Role.xueji) { numPlayer3_lifeRecoverSpeed = numPlayer3_lifeRecoverSpeed * float.Parse(counts); }
                     }
                     //数值3
-                    else if (num[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值3].text)
+                    else if (nameValue[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值3].text)
                     {
                         if (player == (int)Role.bairen) { numPlayer1_crossnumber = numPlayer1_crossnumber * float.Parse(counts); }
                         if (player == (int)Role.daokuang) { numPlayer2_crossnumber = numPlayer2_crossnumber * float.Parse(counts); }
                         if (player == (int)Role.xueji) { numPlayer3_crossnumber = numPlayer3_crossnumber * float.Parse(counts); }
                     }
                     //数值4
-                    else if (num[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值4].text)
+                    else if (nameValue[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值4].text)
                     {
                         if (player == (int)Role.bairen) { numPlayer1_wuditime = numPlayer1_wuditime * float.Parse(counts); }
                         if (player == (int)Role.daokuang) { numPlayer2_wuditime = numPlayer2_wuditime * float.Parse(counts); }
                         if (player == (int)Role.xueji) { numPlayer3_wuditime = numPlayer3_wuditime * float.Parse(counts); }
                     }
                     //数值5
-                    else if (num[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值5].text)
+                    else if (nameValue[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值5].text)
                     {
                         if (player == (int)Role.bairen) { numPlayer1_skillRecoverSpeed = numPlayer1_skillRecoverSpeed * float.Parse(counts); }
                         if (player == (int)Role.daokuang) { numPlayer2_skillRecoverSpeed = numPlayer2_skillRecoverSpeed * float.Parse(counts); }
                         if (player == (int)Role.xueji) { numPlayer3_skillRecoverSpeed = numPlayer3_skillRecoverSpeed * float.Parse(counts); }
                     }
                     //数值1
-                    else if (num[0] == Uimanager._instance.text_SkinSkill[(int)Role.bairen].text)
+                    else if (nameValue[0] == Uimanager._instance.text_SkinSkill[(int)Role.bairen].text)
                     {
                         if (player == (int)Role.bairen) { numPlayer1_bairenskill = numPlayer1_bairenskill * float.Parse(counts); }
                     }
                     //数值2
-                    else if (num[0] == Uimanager._instance.text_SkinSkill[(int)Role.daokuang].text)
+                    else if (nameValue[0] == Uimanager._instance.text_SkinSkill[(int)Role.daokuang].text)
                     {
                         if (player == (int)Role.daokuang) { numPlayer2_daokuangskill = numPlayer2_daokuangskill * float.Parse(counts); }
 
                     }
                     //数值3
-                    else if (num[0] == Uimanager._instance.text_SkinSkill[(int)Role.xueji].text)
+                    else if (nameValue[0] == Uimanager._instance.text_SkinSkill[(int)Role.xueji].text)
                     {
                         if (player == (int)Role.xueji) { numPlayer3_xuejiskill = numPlayer3_xuejiskill * float.Parse(counts); }
 
@@ -1908,12 +1908,12 @@ public class GameSetting : MonoBehaviour
             for (int i = 0; i < Weapon.Count; i++)
             {
 
-                string[] num = Weapon[i].Split('+');
-                if (num.Length > 1)
+                string[] nameValue = Weapon[i].Split('+');
+                if (nameValue.Length > 1)
                 {
-                    string counts = num[1];
+                    string counts = nameValue[1];
                     //数值1
-                    if (num[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值1].text)
+                    if (nameValue[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值1].text)
                     {
                         if (player == (int)Role.bairen) { numPlayer1_MaxlifeValue = numPlayer1_MaxlifeValue + float.Parse(counts); }
                         if (player == (int)Role.daokuang) { numPlayer2_MaxlifeValue = numPlayer2_MaxlifeValue + float.Parse(counts); }
@@ -1921,46 +1921,46 @@ public class GameSetting : MonoBehaviour
                     }
 
                     //数值2
-                    else if (num[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值2].text)
+                    else if (nameValue[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值2].text)
                     {
                         if (player == (int)Role.bairen) { numPlayer1_lifeRecoverSpeed = numPlayer1_lifeRecoverSpeed + float.Parse(counts); }
                         if (player == (int)Role.daokuang) { numPlayer2_lifeRecoverSpeed = numPlayer2_lifeRecoverSpeed + float.Parse(counts); }
                         if (player == (int)Role.xueji) { numPlayer3_lifeRecoverSpeed = numPlayer3_lifeRecoverSpeed + float.Parse(counts); }
                     }
                     //数值3
-                    else if (num[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值3].text)
+                    else if (nameValue[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值3].text)
                     {
                         if (player == (int)Role.bairen) { numPlayer1_crossnumber = numPlayer1_crossnumber + float.Parse(counts); }
                         if (player == (int)Role.daokuang) { numPlayer2_crossnumber = numPlayer2_crossnumber + float.Parse(counts); }
                         if (player == (int)Role.xueji) { numPlayer3_crossnumber = numPlayer3_crossnumber + float.Parse(counts); }
                     }
                     //数值4
-                    else if (num[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值4].text)
+                    else if (nameValue[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值4].text)
                     {
                         if (player == (int)Role.bairen) { numPlayer1_wuditime = numPlayer1_wuditime + float.Parse(counts); }
                         if (player == (int)Role.daokuang) { numPlayer2_wuditime = numPlayer2_wuditime + float.Parse(counts); }
                         if (player == (int)Role.xueji) { numPlayer3_wuditime = numPlayer3_wuditime + float.Parse(counts); }
                     }
                     //数值5
-                    else if (num[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值5].text)
+                    else if (nameValue[0] == Uimanager._instance.text_SkinNrmal[(int)scrolsliderMold.数值5].text)
                     {
                         if (player == (int)Role.bairen) { numPlayer1_skillRecoverSpeed = numPlayer1_skillRecoverSpeed + float.Parse(counts); }
                         if (player == (int)Role.daokuang) { numPlayer2_skillRecoverSpeed = numPlayer2_skillRecoverSpeed + float.Parse(counts); }
                         if (player == (int)Role.xueji) { numPlayer3_skillRecoverSpeed = numPlayer3_skillRecoverSpeed + float.Parse(counts); }
                     }
                     //数值1
-                    else if (num[0] == Uimanager._instance.text_SkinSkill[(int)Role.bairen].text)
+                    else if (nameValue[0] == Uimanager._instance.text_SkinSkill[(int)Role.bairen].text)
                     {
                         if (player == (int)Role.bairen) { numPlayer1_bairenskill = numPlayer1_bairenskill + float.Parse(counts); }
                     }
                     //数值2
-                    else if (num[0] == Uimanager._instance.text_SkinSkill[(int)Role.daokuang].text)
+                    else if (nameValue[0] == Uimanager._instance.text_SkinSkill[(int)Role.daokuang].text)
                     {
                         if (player == (int)Role.daokuang) { numPlayer2_daokuangskill = numPlayer2_daokuangskill + float.Parse(counts); }
 
                     }
                     //数值3
-                    else if (num[0] == Uimanager._instance.text_SkinSkill[(int)Role.xueji].text)
+                    else if (nameValue[0] == Uimanager._instance.text_SkinSkill[(int)Role.xueji].text)
                     {
                         if (player == (int)Role.xueji) { numPlayer3_xuejiskill = numPlayer3_xuejiskill + float.Parse(counts); }
 
@@ -2120,9 +2120,9 @@ public class GameSetting : MonoBehaviour
     public string RandHuanHua()
     {
         string str = string.Empty;
-        int num = UnityEngine.Random.Range(0, Uimanager._instance.text_SkinNrmal.Length + 1);
+        int statIndex = UnityEngine.Random.Range(0, Uimanager._instance.text_SkinNrmal.Length + 1);
         float count = 1.2f;
-        if (num == Uimanager._instance.text_SkinNrmal.Length)
+        if (statIndex == Uimanager._instance.text_SkinNrmal.Length)
         {
             if (bairenistrue)
             {
@@ -2139,7 +2139,7 @@ public class GameSetting : MonoBehaviour
         }
         else
         {
-            str = Uimanager._instance.text_SkinNrmal[num].text;
+            str = Uimanager._instance.text_SkinNrmal[statIndex].text;
         }
         string currentstr = str + "x" + count;
         return currentstr;
@@ -2297,12 +2297,12 @@ public class GameSetting : MonoBehaviour
     {
         MyNetWork<GameSetting> instance = NetWorkManager.Instance.GetNetInstance<GameSetting>();
         //参数配置
-        Dictionary<string, object> dt1 = NetWorkManager.Instance.GetData("pay_c", "payResult2");
+        Dictionary<string, object> data = NetWorkManager.Instance.GetData("pay_c", "payResult2");
         // The device identifier and purchase data are sent for server-side checking. The response
         // callback does nothing with the result.
-        dt1.TryAdd("simDeviceKey", SystemInfo.deviceUniqueIdentifier);
-        dt1.TryAdd("purseData", Purchase);
-        instance.Request(self, dt1, delegate (bool e, object result)
+        data.TryAdd("simDeviceKey", SystemInfo.deviceUniqueIdentifier);
+        data.TryAdd("purseData", Purchase);
+        instance.Request(self, data, delegate (bool e, object result)
         {
         });
     }

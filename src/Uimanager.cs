@@ -1863,8 +1863,8 @@ public class Uimanager : MonoBehaviour
                 paihangmemuXueLian.transform.GetChild(i).GetChild(2).GetComponent<Text>().text = paihangList[i].score;
                 paihangmemuXueLian.transform.GetChild(i).GetChild(3).GetComponent<Text>().text = paihangList[i].occupation;
             }
-            JsonData dat11a = LitJson.JsonMapper.ToObject<JsonData>(dats["result"]["rankListChange"]["myRankInfo"].ToJson());
-            mypaihangnumXueLian.text = dat11a["rankNum"].ToString();
+            JsonData myRankInfo = LitJson.JsonMapper.ToObject<JsonData>(dats["result"]["rankListChange"]["myRankInfo"].ToJson());
+            mypaihangnumXueLian.text = myRankInfo["rankNum"].ToString();
         }
     }
     /// <summary>
@@ -1954,8 +1954,8 @@ public class Uimanager : MonoBehaviour
                 paihangmemu.transform.GetChild(i).GetChild(2).GetComponent<Text>().text = paihangList[i].score;
                 paihangmemu.transform.GetChild(i).GetChild(3).GetComponent<Text>().text = paihangList[i].occupation;
             }
-            JsonData dat11a = LitJson.JsonMapper.ToObject<JsonData>(dats["result"]["rankListChange"]["myRankInfo"].ToJson());
-            mypaihangnum.text = dat11a["rankNum"].ToString();
+            JsonData myRankInfo = LitJson.JsonMapper.ToObject<JsonData>(dats["result"]["rankListChange"]["myRankInfo"].ToJson());
+            mypaihangnum.text = myRankInfo["rankNum"].ToString();
         }
     }
     /// <summary>
@@ -2045,8 +2045,8 @@ public class Uimanager : MonoBehaviour
                 paihangmemu.transform.GetChild(i).GetChild(2).GetComponent<Text>().text = paihangList[i].score;
                 paihangmemu.transform.GetChild(i).GetChild(3).GetComponent<Text>().text = paihangList[i].occupation;
             }
-            JsonData dat11a = LitJson.JsonMapper.ToObject<JsonData>(dats["result"]["rankListChange"]["myRankInfo"].ToJson());
-            mypaihangnum.text = dat11a["rankNum"].ToString();
+            JsonData myRankInfo = LitJson.JsonMapper.ToObject<JsonData>(dats["result"]["rankListChange"]["myRankInfo"].ToJson());
+            mypaihangnum.text = myRankInfo["rankNum"].ToString();
         }
     }
 
@@ -2513,29 +2513,29 @@ public class Uimanager : MonoBehaviour
         GameSetting.isTimeMode = false;
         PlayerPrefs.SetInt("fristopengame", 1);
     }
-    public void XueLianCurrent(int gameLevel, GameSetting.RoleSkin role)
+    public void XueLianCurrent(int gameLevel, GameSetting.RoleSkin roleSkin)
     {
         GameSetting.isXueLianMode = true;
-        if ((int)role >= 0 && (int)role <= 2)
+        if ((int)roleSkin >= 0 && (int)roleSkin <= 2)
         {
             GameSetting.bairenistrue = true;
             GameSetting.daokuangistrue = false;
             GameSetting.xuejiistrue = false;
         }
-        if ((int)role >= 3 && (int)role <= 5)
+        if ((int)roleSkin >= 3 && (int)roleSkin <= 5)
         {
             GameSetting.bairenistrue = false;
             GameSetting.daokuangistrue = true;
             GameSetting.xuejiistrue = false;
         }
-        if ((int)role >= 6 && (int)role <= 8)
+        if ((int)roleSkin >= 6 && (int)roleSkin <= 8)
         {
             GameSetting.bairenistrue = false;
             GameSetting.daokuangistrue = false;
             GameSetting.xuejiistrue = true;
         }
         GameSetting.ClearCurrentSkin();
-        GameSetting.CurrentSkin[(int)role] = true;
+        GameSetting.CurrentSkin[(int)roleSkin] = true;
         GameSetting.SkinEffect();
         GameSetting.chooeslevel_num = gameLevel;
         GameSetting.kouXueNum = 7;

@@ -103,7 +103,7 @@ public class playercontrol : MonoBehaviour
     public float flyspeed = 15f;//玩家的飞行速度
     public bool isfly;
     public GameObject[] myplayer;
-    private List<GameObject> vector1 = new List<GameObject>();//用于飞行
+    private List<GameObject> targetfloors = new List<GameObject>();//用于飞行
     public Vector3 playercurrentposition;
     #region 不会用
     private int lastattack;
@@ -698,9 +698,9 @@ public class playercontrol : MonoBehaviour
             //移动表不为空（第一次进去为空）再执行移动
             if (floorcreat.movelist.Count > 0)
             {
-                // The front of movelist is moved into vector1 before test runs, and test always
-                // reads vector1[0]. An empty movelist clears ismove, so no step is taken.
-                vector1.Add(floorcreat.movelist[0]);
+                // The front of movelist is moved into targetfloors before test runs, and test always
+                // reads targetfloors[0]. An empty movelist clears ismove, so no step is taken.
+                targetfloors.Add(floorcreat.movelist[0]);
                 floorcreat.movelist.RemoveAt(0);
                 test();
 
@@ -1323,7 +1323,7 @@ public class playercontrol : MonoBehaviour
         if (GameManger.Gameiskanguai)
         {
             testmovernum++;
-            if (vector1[0].CompareTag("yufloor"))
+            if (targetfloors[0].CompareTag("yufloor"))
             {
                 if (GameManger._instance.isTimeMode)
                 {
@@ -1413,14 +1413,14 @@ public class playercontrol : MonoBehaviour
             {
                 movetime = 0.15f;
                 // Each normal step tweens to the tile in 0.15 s.
-                tweener = transform.DOMove(vector1[0].transform.position, movetime);
+                tweener = transform.DOMove(targetfloors[0].transform.position, movetime);
                 if (!GameManger._instance.isBossScence)
                 {
                     // On a guzhen parent turned 180°, the tile's z rotation is mirrored so the
                     // player is not tilted the wrong way.
-                    if (vector1[0].transform.parent.transform.eulerAngles.y == 180 && vector1[0].transform.parent.CompareTag("guzhen"))
+                    if (targetfloors[0].transform.parent.transform.eulerAngles.y == 180 && targetfloors[0].transform.parent.CompareTag("guzhen"))
                     {
-                        transform.eulerAngles = new Vector3(vector1[0].transform.localEulerAngles.x, vector1[0].transform.localEulerAngles.y, -vector1[0].transform.localEulerAngles.z);
+                        transform.eulerAngles = new Vector3(targetfloors[0].transform.localEulerAngles.x, targetfloors[0].transform.localEulerAngles.y, -targetfloors[0].transform.localEulerAngles.z);
                     }
                     else
                     {
@@ -1433,9 +1433,9 @@ public class playercontrol : MonoBehaviour
 
                     transform.eulerAngles = floorcreat.floorlist[0].transform.localEulerAngles;
                 }
-                // The front entries of vector1, enmylist and floorlist are consumed together for
+                // The front entries of targetfloors, enmylist and floorlist are consumed together for
                 // each step.
-                vector1.RemoveAt(0);
+                targetfloors.RemoveAt(0);
                 if (floorcreat.enmylist.Count > 0)
                 {
                     Cheakenmy(floorcreat.enmylist[0]);
@@ -1498,7 +1498,7 @@ public class playercontrol : MonoBehaviour
 
     public void PlayerIsFly()
     {
-        float y = transform.position.z;
+        float z = transform.position.z;
         if (isfly)
         {
             if (crosstweener != null && crosstweener.IsPlaying())
@@ -1508,7 +1508,7 @@ public class playercontrol : MonoBehaviour
             }
             // Flight advances z by flyspeed units per second. At 15 that is 15 units per second,
             // independent of the arc height.
-            y += Time.deltaTime * flyspeed;
+            z += Time.deltaTime * flyspeed;
             if (GameManger.num_lifetime <= GameManger.num_blood)
             {
                 // During flight, health rises by 0.2 per frame until it passes num_blood. At 60
@@ -1524,8 +1524,8 @@ public class playercontrol : MonoBehaviour
                 // landing tile's z. The height is a·mydis² + 16.9, so at the midpoint the player
                 // sits at 16.9 and the curve is symmetric around it. The shape depends on
                 // floorcreat.a, which is reset to 0 on landing.
-                float mydis =((playercurrentposition.z + floorcreat.floorlist[0].transform.position.z) / 2) - y;
-                transform.position = new Vector3(transform.position.x, floorcreat.a * (mydis * mydis) + 18.3f - 1.4f, y);  //玩家抛物线
+                float mydis =((playercurrentposition.z + floorcreat.floorlist[0].transform.position.z) / 2) - z;
+                transform.position = new Vector3(transform.position.x, floorcreat.a * (mydis * mydis) + 18.3f - 1.4f, z);  //玩家抛物线
                 
             }
             // Closer than 8 units, flight ends. The tween is killed, health drain resumes, and a
@@ -1557,18 +1557,18 @@ public class playercontrol : MonoBehaviour
                     GameSetting.frist_fly = 1;
                     PlayerPrefs.SetInt("frist_fly", GameSetting.frist_fly);
                 }
-                if (vector1.Count > 0)
+                if (targetfloors.Count > 0)
                 {
                     tweener.Kill();
                     StartCoroutine(PlayerAnimation(transform.gameObject, "fly", false));
-                    Vector3 vector = new Vector3(vector1[0].transform.position.x, 0, vector1[0].transform.position.z);
+                    Vector3 vector = new Vector3(targetfloors[0].transform.position.x, 0, targetfloors[0].transform.position.z);
                     // Landing drops the player to y = 0 over 0.2 s. AttackButton kills this tween
                     // if a tap arrives first, and it also hides fangchuban.
                     flytweener = transform.DOMove(vector, 0.2f);
-                    // The landing tile is removed from vector1 and from floorlist together, and
+                    // The landing tile is removed from targetfloors and from floorlist together, and
                     // its enemy entry is handled by Cheakenmy. These three lists must stay aligned
                     // at index 0.
-                    vector1.RemoveAt(0);
+                    targetfloors.RemoveAt(0);
                     floorcreat.floorlist.RemoveAt(0);
                     if (floorcreat.enmylist.Count > 0)
                     {
