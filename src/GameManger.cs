@@ -547,8 +547,7 @@ public class GameManger : MonoBehaviour {
                     ObscuredPrefs.SetInt("nowscore", (int)playercontrol.score);
                     // Currency is a fifth of the score with integer division, e.g. 123 gives 24.
                     coin += (int)playercontrol.score/5;
-                    myUser user =  loadscence.myuser;
-                    user.userleijiScore += playercontrol.score;
+                    loadscence.myuser.userleijiScore += playercontrol.score;
                     if(isTimeMode)
                     {
                         TimeModeMaxScore();
@@ -1158,8 +1157,7 @@ public class GameManger : MonoBehaviour {
             if (lianji_hanjiao%50==0)
             {
                 Debug.Log("!!!!!aaaaaaaaaaaaa");
-                int a = Random.Range(0, 8);
-                GetComponent<CameraFilterPack_Drawing_BluePrint>().SetColor(a);
+                GetComponent<CameraFilterPack_Drawing_BluePrint>().SetColor(Random.Range(0, 8));
                 playerHanJiao();
             }
         }

@@ -817,7 +817,7 @@ public class GameSetting : MonoBehaviour
                 Debug.Log(i + "Next");
                 // Stepping past the last skin wraps to the first. Example: group 0-2 at index 2
                 // gives 2 - (2 - 0) = 0.
-                if (i == (int)roleSkinMaxNum)
+                if (i == roleSkinMaxNum)
                 {
                     Uimanager._instance.button_UpgradeSkin.transform.GetChild(0).GetComponent<Text>().text = Uimanager._instance.jiefeng.text;
                     Uimanager._instance.animatorRole[roleName].avatar = Uimanager._instance.avatarRole[i - (roleSkinMaxNum - roleSkinMinNum)];
@@ -831,7 +831,7 @@ public class GameSetting : MonoBehaviour
                     {
                         // Only one skin per role may be current, so the whole group is cleared
                         // before one entry is set.
-                        for (int j = (int)roleSkinMinNum; j <= (int)roleSkinMaxNum; j++)
+                        for (int j = roleSkinMinNum; j <= roleSkinMaxNum; j++)
                         {
                             CurrentSkin[j] = false;
                         }
@@ -884,7 +884,7 @@ public class GameSetting : MonoBehaviour
 
                     if (jiesuoSkin[jiesuoSkinNum] == true)
                     {
-                        for (int j = (int)roleSkinMinNum; j <= (int)roleSkinMaxNum; j++)
+                        for (int j = roleSkinMinNum; j <= roleSkinMaxNum; j++)
                         {
                             CurrentSkin[j] = false;
                         }
@@ -1222,7 +1222,7 @@ public class GameSetting : MonoBehaviour
     {
         // Recovery runs only below the 20-point cap. The check runs every FixedUpdate, and the
         // flag ensures a due time is set only once per point.
-        if (tili < (int)20)
+        if (tili < 20)
         {
             if (!isSetRecoverTiliTime)
             {
@@ -1261,8 +1261,7 @@ public class GameSetting : MonoBehaviour
     public static long getCurrentTime()
     {
         System.TimeSpan cha = System.DateTime.Now - new System.DateTime(1970, 1, 1, 0, 0, 0, 0);
-        long t = Convert.ToInt64(cha.TotalSeconds);
-        return t;
+        return Convert.ToInt64(cha.TotalSeconds);
     }
 
     #region 成就值初始化
@@ -2141,8 +2140,7 @@ public class GameSetting : MonoBehaviour
         {
             str = Uimanager._instance.text_SkinNrmal[statIndex].text;
         }
-        string currentstr = str + "x" + count;
-        return currentstr;
+        return str + "x" + count;
     }
     #endregion
 
@@ -2171,9 +2169,8 @@ public class GameSetting : MonoBehaviour
             weapon[role].Content.Add("");
         }
         weapon[role].Content[num] = value;
-        string test1 = JsonMapper.ToJson(weapon);
         // The full weapon list is saved after every change.
-        ObscuredPrefs.SetString("testaaweapon", test1);
+        ObscuredPrefs.SetString("testaaweapon", JsonMapper.ToJson(weapon));
     }
 
     public static string CreatWeapon(int role, int[] hunhuo)

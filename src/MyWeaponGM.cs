@@ -58,8 +58,7 @@ public class MyWeaponGM : MonoBehaviour
             }
 
             // The saved JSON holds MyWeapon public properties, not the editor struct fields.
-            string json2 = JsonMapper.ToJson(GameSetting.weapon);
-            ObscuredPrefs.SetString("testaaweapon", json2);
+            ObscuredPrefs.SetString("testaaweapon", JsonMapper.ToJson(GameSetting.weapon));
         }
 
         else

@@ -1805,8 +1805,7 @@ public class Uimanager : MonoBehaviour
         }
 
         JsonData dats = LitJson.JsonMapper.ToObject(www.text);
-        bool isNo = dats.Contains("message");
-        if (isNo == true)
+        if (dats.Contains("message"))
         {
             showTiptext.text = dats["message"] + "请重新输入";
             userName = string.Empty;
@@ -1895,8 +1894,7 @@ public class Uimanager : MonoBehaviour
         }
 
         JsonData dats = LitJson.JsonMapper.ToObject(www.text);
-        bool isNo = dats.Contains("message");
-        if (isNo == true)
+        if (dats.Contains("message"))
         {
             showTiptext.text = dats["message"] +"请重新输入";
             userName = string.Empty;
@@ -1986,8 +1984,7 @@ public class Uimanager : MonoBehaviour
         }
 
         JsonData dats = LitJson.JsonMapper.ToObject(www.text);
-        bool isNo = dats.Contains("message");
-        if (isNo == true)
+        if (dats.Contains("message"))
         {
             showTiptext.text = dats["message"] +"请重新输入";
             userName = string.Empty;

@@ -1561,10 +1561,9 @@ public class playercontrol : MonoBehaviour
                 {
                     tweener.Kill();
                     StartCoroutine(PlayerAnimation(transform.gameObject, "fly", false));
-                    Vector3 vector = new Vector3(targetfloors[0].transform.position.x, 0, targetfloors[0].transform.position.z);
                     // Landing drops the player to y = 0 over 0.2 s. AttackButton kills this tween
                     // if a tap arrives first, and it also hides fangchuban.
-                    flytweener = transform.DOMove(vector, 0.2f);
+                    flytweener = transform.DOMove(new Vector3(targetfloors[0].transform.position.x, 0, targetfloors[0].transform.position.z), 0.2f);
                     // The landing tile is removed from targetfloors and from floorlist together, and
                     // its enemy entry is handled by Cheakenmy. These three lists must stay aligned
                     // at index 0.
