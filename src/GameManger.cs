@@ -1236,54 +1236,54 @@ public class GameManger : MonoBehaviour {
         {
             if(GameSetting.CurrentSkin[i])
             {
-                if(i>=0 && i<=2)
+                if(i >= (int)GameSetting.RoleSkin.baiRen_Normal0 && i <= (int)GameSetting.RoleSkin.baiRen_BaiQi2)
                 {
                     animatorRole[0].avatar = avatarRole[i];
                     skinRole[i].SetActive(true);
-                    if (i == 0)
+                    if (i == (int)GameSetting.RoleSkin.baiRen_Normal0)
                     {
                         bairenattacktexiao = baiRenNormalAttackTexiao;
                     }
-                    if(i==1)
+                    if(i == (int)GameSetting.RoleSkin.baiRen_WuMian1)
                     {
                         Debug.Log("进来了！！！");
                         bairenattacktexiao = baiRenWuMianAttackTexiao;
                     }
-                    if (i == 2)
+                    if (i == (int)GameSetting.RoleSkin.baiRen_BaiQi2)
                     {
                         bairenattacktexiao = baiRenBaiQiAttackTexiao;
                     }
                 }
-                else if(i>=3&&i<=5)
+                else if(i >= (int)GameSetting.RoleSkin.daoKuang_Normal0 && i <= (int)GameSetting.RoleSkin.daoKuang_SiShen2)
                 {
                     animatorRole[1].avatar = avatarRole[i];
                     skinRole[i].SetActive(true);
-                    if (i == 3)
+                    if (i == (int)GameSetting.RoleSkin.daoKuang_Normal0)
                     {
                         daokuangattacktexiao = daoKuangNormalAttackTexiao;
                     }
-                    if (i == 4)
+                    if (i == (int)GameSetting.RoleSkin.daoKuang_TuFu1)
                     {
                         daokuangattacktexiao = daoKuangTuFuAttackTexiao;
                     }
-                    if (i == 5)
+                    if (i == (int)GameSetting.RoleSkin.daoKuang_SiShen2)
                     {
                         daokuangattacktexiao = daoKuangSiShenAttackTexiao;
                     }
                 }
-                else if(i>=6&&i<=8)
+                else if(i >= (int)GameSetting.RoleSkin.xueJi_Noraml0 && i <= (int)GameSetting.RoleSkin.xueJi_HeiGuaFu2)
                 {
                     animatorRole[2].avatar = avatarRole[i];
                     skinRole[i].SetActive(true);
-                    if (i == 6)
+                    if (i == (int)GameSetting.RoleSkin.xueJi_Noraml0)
                     {
                         xuejiattacktexiao = xueJiNormalAttackTexiao;
                     }
-                    if (i == 7)
+                    if (i == (int)GameSetting.RoleSkin.xueJi_BaiLing1)
                     {
                         xuejiattacktexiao = xueJiBaiLingAttackTexiao;
                     }
-                    if (i == 8)
+                    if (i == (int)GameSetting.RoleSkin.xueJi_HeiGuaFu2)
                     {
                         xuejiattacktexiao = xuejiHeiGuaFuAttackTexiao;
                     }
@@ -1456,45 +1456,45 @@ public class GameManger : MonoBehaviour {
                 {
                     // The skin flags are checked in order, so if more than one is set, the last
                     // one wins.
-                    if (GameSetting.CurrentSkin[0])
+                    if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.baiRen_Normal0])
                     {
                         PlayerPrefs.SetString("maxscoreoc", "白刃");
                     }
-                    if (GameSetting.CurrentSkin[1])
+                    if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.baiRen_WuMian1])
                     {
                         PlayerPrefs.SetString("maxscoreoc", "无面");
                     }
-                    if (GameSetting.CurrentSkin[2])
+                    if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.baiRen_BaiQi2])
                     {
                         PlayerPrefs.SetString("maxscoreoc", "白骑");
                     }
                 }
               else if (myplayer[1].activeSelf)
                 {
-                    if (GameSetting.CurrentSkin[3])
+                    if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.daoKuang_Normal0])
                     {
                         PlayerPrefs.SetString("maxscoreoc", "刀狂");
                     }
-                    if (GameSetting.CurrentSkin[4])
+                    if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.daoKuang_TuFu1])
                     {
                         PlayerPrefs.SetString("maxscoreoc", "屠夫");
                     }
-                    if (GameSetting.CurrentSkin[5])
+                    if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.daoKuang_SiShen2])
                     {
                         PlayerPrefs.SetString("maxscoreoc", "死神");
                     }
                 }
              else if (myplayer[2].activeSelf)
                 {
-                    if (GameSetting.CurrentSkin[6])
+                    if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.xueJi_Noraml0])
                     {
                         PlayerPrefs.SetString("maxscoreoc", "雪姬");
                     }
-                    if (GameSetting.CurrentSkin[7])
+                    if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.xueJi_BaiLing1])
                     {
                         PlayerPrefs.SetString("maxscoreoc", "白灵");
                     }
-                    if (GameSetting.CurrentSkin[8])
+                    if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.xueJi_HeiGuaFu2])
                     {
                         PlayerPrefs.SetString("maxscoreoc", "黑寡妇");
                     }
@@ -1525,17 +1525,17 @@ public class GameManger : MonoBehaviour {
     {
         if (myplayer[0].activeSelf)
         {
-            if (GameSetting.CurrentSkin[0]&&(int)playercontrol.score>(int)GameSetting.xueLianBaiRenScore)
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.baiRen_Normal0]&&(int)playercontrol.score>(int)GameSetting.xueLianBaiRenScore)
             {
                 ObscuredPrefs.SetInt("xueLianBaiRenScore", GameSetting.xueLianBaiRenScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
-            if (GameSetting.CurrentSkin[1] && (int)playercontrol.score > (int)GameSetting.xueLianWuMianScore)
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.baiRen_WuMian1] && (int)playercontrol.score > (int)GameSetting.xueLianWuMianScore)
             {
                 ObscuredPrefs.SetInt("xueLianWuMianScore", GameSetting.xueLianWuMianScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
-            if (GameSetting.CurrentSkin[2] && (int)playercontrol.score > (int)GameSetting.xueLianBaiQiScore)
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.baiRen_BaiQi2] && (int)playercontrol.score > (int)GameSetting.xueLianBaiQiScore)
             {
                 ObscuredPrefs.SetInt("xueLianBaiQiScore", GameSetting.xueLianBaiQiScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
@@ -1543,17 +1543,17 @@ public class GameManger : MonoBehaviour {
         }
        else if (myplayer[1].activeSelf)
         {
-            if (GameSetting.CurrentSkin[3] && (int)playercontrol.score > (int)GameSetting.xueLianDaoKuangScore)
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.daoKuang_Normal0] && (int)playercontrol.score > (int)GameSetting.xueLianDaoKuangScore)
             {
                 ObscuredPrefs.SetInt("xueLianDaoKuangScore", GameSetting.xueLianDaoKuangScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
-            if (GameSetting.CurrentSkin[4] && (int)playercontrol.score > (int)GameSetting.xueLianTuFuScore)
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.daoKuang_TuFu1] && (int)playercontrol.score > (int)GameSetting.xueLianTuFuScore)
             {
                 ObscuredPrefs.SetInt("xueLianTuFuScore", GameSetting.xueLianTuFuScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
-            if (GameSetting.CurrentSkin[5] && (int)playercontrol.score > (int)GameSetting.xueLianSiShenScore)
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.daoKuang_SiShen2] && (int)playercontrol.score > (int)GameSetting.xueLianSiShenScore)
             {
                 ObscuredPrefs.SetInt("xueLianSiShenScore", GameSetting.xueLianSiShenScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
@@ -1561,17 +1561,17 @@ public class GameManger : MonoBehaviour {
         }
         else if (myplayer[2].activeSelf)
         {
-            if (GameSetting.CurrentSkin[6] && (int)playercontrol.score > (int)GameSetting.xueLianXueJiScore)
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.xueJi_Noraml0] && (int)playercontrol.score > (int)GameSetting.xueLianXueJiScore)
             {
                 ObscuredPrefs.SetInt("xueLianXueJiScore", GameSetting.xueLianXueJiScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
-            if (GameSetting.CurrentSkin[7] && (int)playercontrol.score > (int)GameSetting.xueLianBailingScore)
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.xueJi_BaiLing1] && (int)playercontrol.score > (int)GameSetting.xueLianBailingScore)
             {
                 ObscuredPrefs.SetInt("xueLianBailingScore", GameSetting.xueLianBailingScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
             }
-            if (GameSetting.CurrentSkin[8] && (int)playercontrol.score > (int)GameSetting.xueLianHeiGuaFuScore)
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.xueJi_HeiGuaFu2] && (int)playercontrol.score > (int)GameSetting.xueLianHeiGuaFuScore)
             {
                 ObscuredPrefs.SetInt("xueLianHeiGuaFuScore", GameSetting.xueLianHeiGuaFuScore = (int)playercontrol.score);
                 xinjilu.SetActive(true);
@@ -1594,45 +1594,45 @@ public class GameManger : MonoBehaviour {
         }
         if (myplayer[0].activeSelf)
         {
-            if (GameSetting.CurrentSkin[0])
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.baiRen_Normal0])
             {
                 PlayerPrefs.SetString("timeModMaxScorec", "白刃");
             }
-            if (GameSetting.CurrentSkin[1])
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.baiRen_WuMian1])
             {
                 PlayerPrefs.SetString("timeModMaxScorec", "无面");
             }
-            if (GameSetting.CurrentSkin[2])
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.baiRen_BaiQi2])
             {
                 PlayerPrefs.SetString("timeModMaxScorec", "白骑");
             }
         }
         else if (myplayer[1].activeSelf)
         {
-            if (GameSetting.CurrentSkin[3])
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.daoKuang_Normal0])
             {
                 PlayerPrefs.SetString("timeModMaxScorec", "刀狂");
             }
-            if (GameSetting.CurrentSkin[4])
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.daoKuang_TuFu1])
             {
                 PlayerPrefs.SetString("timeModMaxScorec", "屠夫");
             }
-            if (GameSetting.CurrentSkin[5])
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.daoKuang_SiShen2])
             {
                 PlayerPrefs.SetString("timeModMaxScorec", "死神");
             }
         }
         else if (myplayer[2].activeSelf)
         {
-            if (GameSetting.CurrentSkin[6])
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.xueJi_Noraml0])
             {
                 PlayerPrefs.SetString("timeModMaxScorec", "雪姬");
             }
-            if (GameSetting.CurrentSkin[7])
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.xueJi_BaiLing1])
             {
                 PlayerPrefs.SetString("timeModMaxScorec", "白灵");
             }
-            if (GameSetting.CurrentSkin[8])
+            if (GameSetting.CurrentSkin[(int)GameSetting.RoleSkin.xueJi_HeiGuaFu2])
             {
                 PlayerPrefs.SetString("timeModMaxScorec", "黑寡妇");
             }

@@ -439,11 +439,11 @@ public class GameSetting : MonoBehaviour
         }
         else
         {
-            jiesuoSkin[0] = true;
-            jiesuoSkin[3] = true;
-            jiesuoSkin[6] = true;
+            jiesuoSkin[(int)RoleSkin.baiRen_Normal0] = true;
+            jiesuoSkin[(int)RoleSkin.daoKuang_Normal0] = true;
+            jiesuoSkin[(int)RoleSkin.xueJi_Noraml0] = true;
         }
-        Debug.Log(PlayerPrefs.GetString("jiesuoSkin") + " jiesuoSkin!!!!!!!!!!!!@@@@@@@@@@@@@@@@@@@@" + jiesuoSkin[0]);
+        Debug.Log(PlayerPrefs.GetString("jiesuoSkin") + " jiesuoSkin!!!!!!!!!!!!@@@@@@@@@@@@@@@@@@@@" + jiesuoSkin[(int)RoleSkin.baiRen_Normal0]);
 
     }
 
@@ -845,14 +845,14 @@ public class GameSetting : MonoBehaviour
                     }
                     // Normal skins 0, 3 and 6 show the role's base description and hide the
                     // upgrade button and bonus panel.
-                    if (jiesuoSkinNum == 0)
+                    if (jiesuoSkinNum == (int)RoleSkin.baiRen_Normal0)
                     {
                         Uimanager._instance.setPlayerjianjie(Uimanager._instance.playerSkinTitle[jiesuoSkinNum].text, Uimanager._instance.playerjianjie[0].text, Uimanager._instance.playerSkinTalent[jiesuoSkinNum].text);
 
                         Uimanager._instance.button_UpgradeSkin.gameObject.SetActive(false);
                         Uimanager._instance.skinValue.SetActive(false);
                     }
-                    if (jiesuoSkinNum == 3)
+                    if (jiesuoSkinNum == (int)RoleSkin.daoKuang_Normal0)
                     {
                         Uimanager._instance.setPlayerjianjie(Uimanager._instance.playerSkinTitle[jiesuoSkinNum].text, Uimanager._instance.playerjianjie[1].text, Uimanager._instance.playerSkinTalent[jiesuoSkinNum].text);
 
@@ -860,7 +860,7 @@ public class GameSetting : MonoBehaviour
                         Uimanager._instance.button_UpgradeSkin.gameObject.SetActive(false);
                         Uimanager._instance.skinValue.SetActive(false);
                     }
-                    if (jiesuoSkinNum == 6)
+                    if (jiesuoSkinNum == (int)RoleSkin.xueJi_Noraml0)
                     {
                         Uimanager._instance.setPlayerjianjie(Uimanager._instance.playerSkinTitle[jiesuoSkinNum].text, Uimanager._instance.playerjianjie[2].text, Uimanager._instance.playerSkinTalent[jiesuoSkinNum].text);
 
@@ -926,21 +926,21 @@ public class GameSetting : MonoBehaviour
 
                 Uimanager._instance.button_UpgradeSkin.gameObject.SetActive(true);
                 Uimanager._instance.skinValue.SetActive(true);
-                if (i == 0)
+                if (i == (int)RoleSkin.baiRen_Normal0)
                 {
                     Uimanager._instance.setPlayerjianjie(Uimanager._instance.playerSkinTitle[i].text, Uimanager._instance.playerjianjie[0].text, Uimanager._instance.playerSkinTalent[i].text);
 
                     Uimanager._instance.button_UpgradeSkin.gameObject.SetActive(false);
                     Uimanager._instance.skinValue.SetActive(false);
                 }
-                if (i == 3)
+                if (i == (int)RoleSkin.daoKuang_Normal0)
                 {
                     Uimanager._instance.setPlayerjianjie(Uimanager._instance.playerSkinTitle[i].text, Uimanager._instance.playerjianjie[1].text, Uimanager._instance.playerSkinTalent[i].text);
 
                     Uimanager._instance.button_UpgradeSkin.gameObject.SetActive(false);
                     Uimanager._instance.skinValue.SetActive(false);
                 }
-                if (i == 6)
+                if (i == (int)RoleSkin.xueJi_Noraml0)
                 {
                     Uimanager._instance.setPlayerjianjie(Uimanager._instance.playerSkinTitle[i].text, Uimanager._instance.playerjianjie[2].text, Uimanager._instance.playerSkinTalent[i].text);
 
@@ -1020,14 +1020,14 @@ public class GameSetting : MonoBehaviour
 
                     Uimanager._instance.button_UpgradeSkin.gameObject.SetActive(true);
                     Uimanager._instance.skinValue.SetActive(true);
-                    if (jiesuoSkinNum == 0)
+                    if (jiesuoSkinNum == (int)RoleSkin.baiRen_Normal0)
                     {
                         Uimanager._instance.setPlayerjianjie(Uimanager._instance.playerSkinTitle[jiesuoSkinNum].text, Uimanager._instance.playerjianjie[0].text, Uimanager._instance.playerSkinTalent[jiesuoSkinNum].text);
 
                         Uimanager._instance.button_UpgradeSkin.gameObject.SetActive(false);
                         Uimanager._instance.skinValue.SetActive(false);
                     }
-                    if (jiesuoSkinNum == 3)
+                    if (jiesuoSkinNum == (int)RoleSkin.daoKuang_Normal0)
                     {
                         Uimanager._instance.setPlayerjianjie(Uimanager._instance.playerSkinTitle[jiesuoSkinNum].text, Uimanager._instance.playerjianjie[1].text, Uimanager._instance.playerSkinTalent[jiesuoSkinNum].text);
 
@@ -1035,7 +1035,7 @@ public class GameSetting : MonoBehaviour
                         Uimanager._instance.button_UpgradeSkin.gameObject.SetActive(false);
                         Uimanager._instance.skinValue.SetActive(false);
                     }
-                    if (jiesuoSkinNum == 6)
+                    if (jiesuoSkinNum == (int)RoleSkin.xueJi_Noraml0)
                     {
                         Uimanager._instance.setPlayerjianjie(Uimanager._instance.playerSkinTitle[jiesuoSkinNum].text, Uimanager._instance.playerjianjie[2].text, Uimanager._instance.playerSkinTalent[jiesuoSkinNum].text);
 
@@ -1078,25 +1078,25 @@ public class GameSetting : MonoBehaviour
                 SaveSuiPianNum();
                 // These range checks repeat the 0-2, 3-5 and 6-8 role grouping, so only the
                 // unlocked skin's own role has its current skin replaced.
-                if (jiesuoSkinNum <= 2 && jiesuoSkinNum >= 0)
+                if (jiesuoSkinNum <= (int)RoleSkin.baiRen_BaiQi2 && jiesuoSkinNum >= (int)RoleSkin.baiRen_Normal0)
                 {
-                    for (int i = 0; i <= 2; i++)
+                    for (int i = (int)RoleSkin.baiRen_Normal0; i <= (int)RoleSkin.baiRen_BaiQi2; i++)
                     {
 
                         CurrentSkin[i] = false;
                         Debug.Log(i + " CurrentSkin[i]");
                     }
                 }
-                if (jiesuoSkinNum <= 5 && jiesuoSkinNum >= 3)
+                if (jiesuoSkinNum <= (int)RoleSkin.daoKuang_SiShen2 && jiesuoSkinNum >= (int)RoleSkin.daoKuang_Normal0)
                 {
-                    for (int i = 3; i <= 5; i++)
+                    for (int i = (int)RoleSkin.daoKuang_Normal0; i <= (int)RoleSkin.daoKuang_SiShen2; i++)
                     {
                         CurrentSkin[i] = false;
                     }
                 }
-                if (jiesuoSkinNum <= 8 && jiesuoSkinNum >= 6)
+                if (jiesuoSkinNum <= (int)RoleSkin.xueJi_HeiGuaFu2 && jiesuoSkinNum >= (int)RoleSkin.xueJi_Noraml0)
                 {
-                    for (int i = 6; i <= 8; i++)
+                    for (int i = (int)RoleSkin.xueJi_Noraml0; i <= (int)RoleSkin.xueJi_HeiGuaFu2; i++)
                     {
                         CurrentSkin[i] = false;
                     }
@@ -1393,9 +1393,9 @@ public class GameSetting : MonoBehaviour
             // An empty saved skin selection falls back to the three normal skins.
             if (PlayerPrefs.GetString("currentSkin", string.Empty) == string.Empty)
             {
-                CurrentSkin[0] = true;
-                CurrentSkin[3] = true;
-                CurrentSkin[6] = true;
+                CurrentSkin[(int)RoleSkin.baiRen_Normal0] = true;
+                CurrentSkin[(int)RoleSkin.daoKuang_Normal0] = true;
+                CurrentSkin[(int)RoleSkin.xueJi_Noraml0] = true;
             }
             else
             {
@@ -1411,9 +1411,9 @@ public class GameSetting : MonoBehaviour
                     }
                     else
                     {
-                        CurrentSkin[0] = true;
-                        CurrentSkin[3] = true;
-                        CurrentSkin[6] = true;
+                        CurrentSkin[(int)RoleSkin.baiRen_Normal0] = true;
+                        CurrentSkin[(int)RoleSkin.daoKuang_Normal0] = true;
+                        CurrentSkin[(int)RoleSkin.xueJi_Noraml0] = true;
                     }
                 }
             }

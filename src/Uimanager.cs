@@ -432,7 +432,7 @@ public class Uimanager : MonoBehaviour
             daokuangfuwen.SetActive(false);
             xuejimemu.SetActive(false);
             xuejifuwen.SetActive(false);
-            GameSetting.OnCheakSkin(0, 2, 0);
+            GameSetting.OnCheakSkin(0, (int)GameSetting.RoleSkin.baiRen_BaiQi2, (int)GameSetting.RoleSkin.baiRen_Normal0);
         }
         Debug.Log(GameSetting.daokuangistrue + "   GameSetting.daokuangistrue");
         if (GameSetting.daokuangistrue)
@@ -445,7 +445,7 @@ public class Uimanager : MonoBehaviour
             daokuangfuwen.SetActive(true);
             xuejimemu.SetActive(false);
             xuejifuwen.SetActive(false);
-            GameSetting.OnCheakSkin(1, 5, 3);
+            GameSetting.OnCheakSkin(1, (int)GameSetting.RoleSkin.daoKuang_SiShen2, (int)GameSetting.RoleSkin.daoKuang_Normal0);
         }
         if (GameSetting.xuejiistrue)
         {
@@ -457,7 +457,7 @@ public class Uimanager : MonoBehaviour
             daokuangfuwen.SetActive(false);
             xuejimemu.SetActive(true);
             xuejifuwen.SetActive(true);
-            GameSetting.OnCheakSkin(2, 8, 6);
+            GameSetting.OnCheakSkin(2, (int)GameSetting.RoleSkin.xueJi_HeiGuaFu2, (int)GameSetting.RoleSkin.xueJi_Noraml0);
         }
     }
     public void _OnlevelButtondown()
@@ -522,7 +522,7 @@ public class Uimanager : MonoBehaviour
             _instance.button_lastSkin.onClick.RemoveAllListeners();
             _instance.button_nextSkin.onClick.AddListener(GameSetting.OnBaiRenChangeNextSkin);
             _instance.button_lastSkin.onClick.AddListener(GameSetting.OnBaiRenChangeLastSkin);
-            GameSetting.OnCheakSkin(0, 2, 0);
+            GameSetting.OnCheakSkin(0, (int)GameSetting.RoleSkin.baiRen_BaiQi2, (int)GameSetting.RoleSkin.baiRen_Normal0);
         }
         if (GameSetting.daokuangistrue)
         {
@@ -555,7 +555,7 @@ public class Uimanager : MonoBehaviour
             _instance.button_lastSkin.onClick.RemoveAllListeners();
             _instance.button_nextSkin.onClick.AddListener(GameSetting.OnDaoKuangChangeNextSkin);
             _instance.button_lastSkin.onClick.AddListener(GameSetting.OnDaoKuangChangeLastSkin);
-            GameSetting.OnCheakSkin(1, 5, 3);
+            GameSetting.OnCheakSkin(1, (int)GameSetting.RoleSkin.daoKuang_SiShen2, (int)GameSetting.RoleSkin.daoKuang_Normal0);
         }
         if (GameSetting.xuejiistrue)
         {
@@ -588,7 +588,7 @@ public class Uimanager : MonoBehaviour
             _instance.button_lastSkin.onClick.RemoveAllListeners();
             _instance.button_nextSkin.onClick.AddListener(GameSetting.OnXueJiChangeNextSkin);
             _instance.button_lastSkin.onClick.AddListener(GameSetting.OnXueJiChangeLastSkin);
-            GameSetting.OnCheakSkin(2, 8, 6);
+            GameSetting.OnCheakSkin(2, (int)GameSetting.RoleSkin.xueJi_HeiGuaFu2, (int)GameSetting.RoleSkin.xueJi_Noraml0);
         }
         playermemuanimator.Play("playerMemuAnim", 0, -1);
     }
@@ -629,7 +629,7 @@ public class Uimanager : MonoBehaviour
             _instance.bairenfuwen.SetActive(true);
             _instance.daokuangfuwen.SetActive(false);
             _instance.xuejifuwen.SetActive(false);
-            GameSetting.OnCheakSkin(0, 2, 0);
+            GameSetting.OnCheakSkin(0, (int)GameSetting.RoleSkin.baiRen_BaiQi2, (int)GameSetting.RoleSkin.baiRen_Normal0);
         }
         else if (GameSetting.daokuangistrue)
         {
@@ -640,7 +640,7 @@ public class Uimanager : MonoBehaviour
             _instance.bairenfuwen.SetActive(false);
             _instance.daokuangfuwen.SetActive(true);
             _instance.xuejifuwen.SetActive(false);
-            GameSetting.OnCheakSkin(1, 5, 3);
+            GameSetting.OnCheakSkin(1, (int)GameSetting.RoleSkin.daoKuang_SiShen2, (int)GameSetting.RoleSkin.daoKuang_Normal0);
         }
         else if (GameSetting.xuejiistrue)
         {
@@ -651,7 +651,7 @@ public class Uimanager : MonoBehaviour
             _instance.bairenfuwen.SetActive(false);
             _instance.daokuangfuwen.SetActive(false);
             _instance.xuejifuwen.SetActive(true);
-            GameSetting.OnCheakSkin(2, 8, 6);
+            GameSetting.OnCheakSkin(2, (int)GameSetting.RoleSkin.xueJi_HeiGuaFu2, (int)GameSetting.RoleSkin.xueJi_Noraml0);
         }
         _instance.weijisuodangmemu.SetActive(false);
         RecoverBtn();
@@ -2248,37 +2248,37 @@ public class Uimanager : MonoBehaviour
     }
     public void HelpZhuangBeiFuWen()
     {
-        helpMenuText.text = helpText[0].text;
+        helpMenuText.text = helpText[(int)help.装备符文].text;
         OpenHelpMenu();
     }
     public void HelpHuiZhiFuWen()
     {
-        helpMenuText.text = helpText[1].text;
+        helpMenuText.text = helpText[(int)help.绘制符文].text;
         OpenHelpMenu();
     }
     public void HelpPaiHangBang()
     {
-        helpMenuText.text = helpText[2].text;
+        helpMenuText.text = helpText[(int)help.排行榜奖励].text;
         OpenHelpMenu();
     }
     public void HelpJieFengSkin()
     {
-        helpMenuText.text = helpText[3].text;
+        helpMenuText.text = helpText[(int)help.解封皮肤].text;
         OpenHelpMenu();
     }
     public void HelpShouLieMode()
     {
-        helpMenuText.text = helpText[4].text;
+        helpMenuText.text = helpText[(int)help.狩猎模式].text;
         OpenHelpMenu();
     }
     public void HelpGuanQiaMode()
     {
-        helpMenuText.text = helpText[5].text;
+        helpMenuText.text = helpText[(int)help.关卡模式].text;
         OpenHelpMenu();
     }
     public void HelpLiLianMode()
     {
-        helpMenuText.text = helpText[6].text;
+        helpMenuText.text = helpText[(int)help.历练模式].text;
         OpenHelpMenu();
     }
     public void OnNanDuZheDangButtonDown0()
@@ -2310,7 +2310,7 @@ public class Uimanager : MonoBehaviour
                 nanDuTogoole[i].transform.GetChild(0).GetComponent<Text>().color = nanDuXuanZhongColor[1];
             }
         }
-        if (nanDuTogoole[0].isOn)
+        if (nanDuTogoole[(int)GameSetting.nanDu.下忍].isOn)
         {
             StartCoroutine(GameSetting.UserStatus("选择下忍"));
             GameSetting.kouXueNum = 3;
@@ -2332,7 +2332,7 @@ public class Uimanager : MonoBehaviour
 
 
         }
-        if (nanDuTogoole[1].isOn)
+        if (nanDuTogoole[(int)GameSetting.nanDu.中忍].isOn)
         {
             StartCoroutine(GameSetting.UserStatus("选择中忍"));
             GameSetting.kouXueNum = 7;
@@ -2353,7 +2353,7 @@ public class Uimanager : MonoBehaviour
             PlayerPrefs.SetInt("fristopengame", 1);
 
         }
-        if (nanDuTogoole[2].isOn)
+        if (nanDuTogoole[(int)GameSetting.nanDu.上忍].isOn)
         {
             StartCoroutine(GameSetting.UserStatus("选择上忍"));
             GameSetting.kouXueNum = 15;
@@ -2373,7 +2373,7 @@ public class Uimanager : MonoBehaviour
             PlayerPrefs.SetInt("100s", 0);
             PlayerPrefs.SetInt("fristopengame", 1);
         }
-        if (nanDuTogoole[3].isOn)
+        if (nanDuTogoole[(int)GameSetting.nanDu.教程].isOn)
         {
             StartCoroutine(GameSetting.UserStatus("选择教程"));
             GameSetting.kouXueNum = 3;
@@ -2400,7 +2400,7 @@ public class Uimanager : MonoBehaviour
             GameSetting.frist_xueping = 0;
             GameSetting.frist_fly = 0;
         }
-        if (nanDuTogoole[4].isOn)
+        if (nanDuTogoole[(int)GameSetting.nanDu.S100].isOn)
         {
             StartCoroutine(GameSetting.UserStatus("选择疾速"));
             GameSetting.kouXueNum = 3;
@@ -2426,23 +2426,23 @@ public class Uimanager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("xiaren") == 1)
         {
-            nanDuTogoole[0].isOn = true;
+            nanDuTogoole[(int)GameSetting.nanDu.下忍].isOn = true;
         }
         if (PlayerPrefs.GetInt("zhongren") == 1)
         {
-            nanDuTogoole[1].isOn = true;
+            nanDuTogoole[(int)GameSetting.nanDu.中忍].isOn = true;
         }
         if (PlayerPrefs.GetInt("shangren") == 1)
         {
-            nanDuTogoole[2].isOn = true;
+            nanDuTogoole[(int)GameSetting.nanDu.上忍].isOn = true;
         }
         if (PlayerPrefs.GetInt("jiaocheng") == 1)
         {
-            nanDuTogoole[3].isOn = true;
+            nanDuTogoole[(int)GameSetting.nanDu.教程].isOn = true;
         }
         if (PlayerPrefs.GetInt("100s") == 1)
         {
-            nanDuTogoole[4].isOn = true;
+            nanDuTogoole[(int)GameSetting.nanDu.S100].isOn = true;
         }
         OnSelectTogole();
     }
@@ -2513,19 +2513,19 @@ public class Uimanager : MonoBehaviour
     public void XueLianCurrent(int gameLevel, GameSetting.RoleSkin roleSkin)
     {
         GameSetting.isXueLianMode = true;
-        if ((int)roleSkin >= 0 && (int)roleSkin <= 2)
+        if (roleSkin >= GameSetting.RoleSkin.baiRen_Normal0 && roleSkin <= GameSetting.RoleSkin.baiRen_BaiQi2)
         {
             GameSetting.bairenistrue = true;
             GameSetting.daokuangistrue = false;
             GameSetting.xuejiistrue = false;
         }
-        if ((int)roleSkin >= 3 && (int)roleSkin <= 5)
+        if (roleSkin >= GameSetting.RoleSkin.daoKuang_Normal0 && roleSkin <= GameSetting.RoleSkin.daoKuang_SiShen2)
         {
             GameSetting.bairenistrue = false;
             GameSetting.daokuangistrue = true;
             GameSetting.xuejiistrue = false;
         }
-        if ((int)roleSkin >= 6 && (int)roleSkin <= 8)
+        if (roleSkin >= GameSetting.RoleSkin.xueJi_Noraml0 && roleSkin <= GameSetting.RoleSkin.xueJi_HeiGuaFu2)
         {
             GameSetting.bairenistrue = false;
             GameSetting.daokuangistrue = false;
@@ -2561,27 +2561,27 @@ public class Uimanager : MonoBehaviour
             xueLianConten.transform.Find("雪姬").Find("Button").gameObject.SetActive(false);
 
         }
-        if (GameSetting.jiesuoSkin[1])
+        if (GameSetting.jiesuoSkin[(int)GameSetting.RoleSkin.baiRen_WuMian1])
         {
             xueLianConten.transform.Find("无面").Find("Button").gameObject.SetActive(false);
         }
-        if (GameSetting.jiesuoSkin[2])
+        if (GameSetting.jiesuoSkin[(int)GameSetting.RoleSkin.baiRen_BaiQi2])
         {
             xueLianConten.transform.Find("白骑").Find("Button").gameObject.SetActive(false);
         }
-        if (GameSetting.jiesuoSkin[4])
+        if (GameSetting.jiesuoSkin[(int)GameSetting.RoleSkin.daoKuang_TuFu1])
         {
             xueLianConten.transform.Find("屠夫").Find("Button").gameObject.SetActive(false);
         }
-        if (GameSetting.jiesuoSkin[5])
+        if (GameSetting.jiesuoSkin[(int)GameSetting.RoleSkin.daoKuang_SiShen2])
         {
             xueLianConten.transform.Find("死神").Find("Button").gameObject.SetActive(false);
         }
-        if (GameSetting.jiesuoSkin[7])
+        if (GameSetting.jiesuoSkin[(int)GameSetting.RoleSkin.xueJi_BaiLing1])
         {
             xueLianConten.transform.Find("白灵").Find("Button").gameObject.SetActive(false);
         }
-        if (GameSetting.jiesuoSkin[8])
+        if (GameSetting.jiesuoSkin[(int)GameSetting.RoleSkin.xueJi_HeiGuaFu2])
         {
             xueLianConten.transform.Find("黑寡妇").Find("Button").gameObject.SetActive(false);
         }

@@ -2128,7 +2128,7 @@ public class playercontrol : MonoBehaviour
         if (myplayer[0].activeSelf)
         {
             GameManger.player_num = 0;
-            if (GameManger._instance.skinRole[0].activeSelf)
+            if (GameManger._instance.skinRole[(int)GameSetting.RoleSkin.baiRen_Normal0].activeSelf)
             {
                 for (int i = 0; i < currenttuowei.Length; i++)
                 {
@@ -2149,7 +2149,7 @@ public class playercontrol : MonoBehaviour
                 // reassigned for myplayer[0].
                 bairendun = bairenduns[0];
             }
-            if (GameManger._instance.skinRole[1].activeSelf)
+            if (GameManger._instance.skinRole[(int)GameSetting.RoleSkin.baiRen_WuMian1].activeSelf)
             {
                 for (int i = 0; i < currenttuowei.Length; i++)
                 {
@@ -2168,7 +2168,7 @@ public class playercontrol : MonoBehaviour
                 }
                 bairendun = bairenduns[1];
             }
-            if (GameManger._instance.skinRole[2].activeSelf)
+            if (GameManger._instance.skinRole[(int)GameSetting.RoleSkin.baiRen_BaiQi2].activeSelf)
             {
                 for (int i = 0; i < currenttuowei.Length; i++)
                 {
@@ -2191,7 +2191,7 @@ public class playercontrol : MonoBehaviour
         else if (myplayer[1].activeSelf)
         {
             GameManger.player_num = 1;
-            if (GameManger._instance.skinRole[3].activeSelf)
+            if (GameManger._instance.skinRole[(int)GameSetting.RoleSkin.daoKuang_Normal0].activeSelf)
             {
                 for (int i = 0; i < currenttuowei.Length; i++)
                 {
@@ -2210,7 +2210,7 @@ public class playercontrol : MonoBehaviour
                     }
                 }
             }
-            if (GameManger._instance.skinRole[4].activeSelf)
+            if (GameManger._instance.skinRole[(int)GameSetting.RoleSkin.daoKuang_TuFu1].activeSelf)
             {
                 for (int i = 0; i < currenttuowei.Length; i++)
                 {
@@ -2229,7 +2229,7 @@ public class playercontrol : MonoBehaviour
                     }
                 }
             }
-            if (GameManger._instance.skinRole[5].activeSelf)
+            if (GameManger._instance.skinRole[(int)GameSetting.RoleSkin.daoKuang_SiShen2].activeSelf)
             {
                 for (int i = 0; i < currenttuowei.Length; i++)
                 {
@@ -2252,7 +2252,7 @@ public class playercontrol : MonoBehaviour
         else if (myplayer[2].activeSelf)
         {
             GameManger.player_num = 2;
-            if (GameManger._instance.skinRole[6].activeSelf)
+            if (GameManger._instance.skinRole[(int)GameSetting.RoleSkin.xueJi_Noraml0].activeSelf)
             {
                 for (int i = 0; i < currenttuowei.Length; i++)
                 {
@@ -2271,7 +2271,7 @@ public class playercontrol : MonoBehaviour
                     }
                 }
             }
-            if (GameManger._instance.skinRole[7].activeSelf)
+            if (GameManger._instance.skinRole[(int)GameSetting.RoleSkin.xueJi_BaiLing1].activeSelf)
             {
                 for (int i = 0; i < currenttuowei.Length; i++)
                 {
@@ -2290,7 +2290,7 @@ public class playercontrol : MonoBehaviour
                     }
                 }
             }
-            if (GameManger._instance.skinRole[8].activeSelf)
+            if (GameManger._instance.skinRole[(int)GameSetting.RoleSkin.xueJi_HeiGuaFu2].activeSelf)
             {
                 for (int i = 0; i < currenttuowei.Length; i++)
                 {
