@@ -1518,8 +1518,7 @@ public class GameManger : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each skin keeps its own blood-trial best. Scores are compared as integers, so fractions
-    /// never set a record.
+    /// Each skin keeps its own blood-trial best.
     /// </summary>
     public void XueLianModeMaxScore()
     {

@@ -613,8 +613,6 @@ public class playercontrol : MonoBehaviour
 
     public void PlayerMove()
     {
-        // The cast drops any fraction of scoreMultiple, so 1.5 scores as 1. The same truncation
-        // feeds the combo increments below.
         int scoreAdd = (int)GameSetting.scoreMultiple;
         if (myplayer[1].activeSelf && !isqiehuan &&!GameManger._instance.isTimeMode)  //如果是刀狂 再把分数乘以2
         {
