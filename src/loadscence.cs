@@ -133,7 +133,7 @@ public class loadscence : MonoBehaviour
     private static void SaveGame()
     {
         var myuserstr = JsonMapper.ToJson(myuser);
-        var userhunhuonum = (int)myuser.userhunhuonum;
+        var userhunhuonum = myuser.userhunhuonum;
         var userleijiScore = (int)myuser.userleijiScore;
         JsonData temp = JsonMapper.ToObject<JsonData>(myuserstr);
         temp["userhunhuonum"] = userhunhuonum;
