@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using System;
-using System.Collections.Generic;
 using System.Text;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine.Events;
