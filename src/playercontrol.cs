@@ -558,6 +558,10 @@ public class playercontrol : MonoBehaviour
                 myplayer[GameManger.player_num].SetActive(true);
                 break;
             }
+            // A tap on the last tile may have started a flight during the wait: the pass-through
+            // then ends at the top of the loop without a step of its own.
+            if (isfly)
+                continue;
             PlayerMove();
 
 

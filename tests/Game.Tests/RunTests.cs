@@ -127,6 +127,11 @@ public class RunTests
             "GameSetting.jiesuo_num = 1\ntaskManager.mytaskList[18].currentvalue = 1\nUnityEngine.PlayerPrefs.GetInt = 1\n", run.Out);
         Assert.True(Values(run.Out, "playercontrol.move_num")[0] >= 24);   // a scroll rolled on one of the 10 tiles adds its own
         Assert.DoesNotContain("Exception", run.Err);
+
+        // A tap on a pass-through's last tile that reaches the flight tile: one step, one flight, one level.
+        run = HostRun.Run(Tutorial + "set floorcreat.num_creatfloor2chushi 12\n" + Keys("Z", 10) + Keys("X", 2) +
+            "set playercontrol.num_cross 1\nset playercontrol.iscross True\nwait 0.13\nkey Z\nwait 0.5\nshow playercontrol.move_num\nshow GameManger.level_num\n");
+        Assert.Contains("playercontrol.move_num = 13\nGameManger.level_num = 1\n", run.Out);
     }
 
     [Fact]
